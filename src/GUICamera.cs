@@ -486,7 +486,7 @@ public class GUICamera : MonoBehaviour
 			
 			int remap=maxTask;
 			if (remap>=85) {
-				remap=Random.Range(0,100);
+				remap=Random.Range(0,TaskText.taskText.Length);
 			}
 			PlayerPrefs.SetInt("TaskIndext"+ NewTask[i],remap);
 			print("MaxT:"+maxTask +"End:TaskIndext:"+NewTask[i]+","+remap);

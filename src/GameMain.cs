@@ -349,7 +349,7 @@ public class GameMain : MonoBehaviour
         remPropAccelerate.enabled = State;
     }
 
-    public void SetInvincible(bool State, float StateTime)
+    public void SetInvincible(bool State, float StateTime = 0)
     {
         isInvincible = State;
 
