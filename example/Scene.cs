@@ -358,10 +358,12 @@ public static class Scene
 		for (int i = 0; i < 10; i++)
 		{
 			float a = i * 36 * Mathf.PI / 180;
-			Box(O("collider" + (i + 1), wheel.gameObject, 100 * (float)System.Math.Sin(a), 100 * (float)System.Math.Cos(a)), 0, 70, 70, 1);
+			GameObject sector = O("collider" + (i + 1), wheel.gameObject, 100 * (float)System.Math.Sin(a), 100 * (float)System.Math.Cos(a));
+			sector.transform.localRotation = Quaternion.Euler(0, 0, -i * 36);
+			Box(sector, 0, 60, 10, 1);
 		}
 		GameObject pointer = O("Pointer", draw, 0, 100);
-		Box(pointer, 0, 10, 10, 1);
+		Box(pointer, 0, 2, 2, 1);
 		Indicator indicator = panelChest.indicator = C<Indicator>(pointer);
 		indicator.guiCamrea = guiCamera;
 		Btn(draw, "ButtonStartRotate", wheel);

@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests : GameTest
+{
+	// Starts with the given missions active (slots 0.., the rest mission 0) and 3 as the last one given.
+	void Begin(params int[] missions)
+	{
+		Start(() => { PlayerPrefs.SetInt("MaxTask", 3); for (int i = 0; i < missions.Length; i++) PlayerPrefs.SetInt("TaskIndext" + i, missions[i]); });
+		EndTests.Go();
+	}
+
+	// Crashes, declines the revive and tells whether the task panel (a mission met) or the end panel came.
+	bool End()
+	{
+		EndTests.Crash();
+		Do("click ButtonReliveNo");
+		Assert.NotEqual(Shown("panel_Task"), Shown("panel_End"));
+		return Shown("panel_Task");
+	}
+
+	static string[] Times(int n, params string[] c) { return Enumerable.Repeat(c, n).SelectMany(x => x).ToArray(); }
+
+	[Fact]
+	public void MetMissionIsReplacedByTheNextAndGivesAChest()
+	{
+		Begin(17, 1);
+		Assert.Equal(TaskText.taskText[17], Label("label_Task0"));
+		Assert.True(End());
+		Assert.Equal(TaskText.taskText[4], Label("label_NewTask0"));
+		Assert.Equal(new[] { 4, 1, 4 }, new[] { PlayerPrefs.GetInt("TaskIndext0"), PlayerPrefs.GetInt("TaskIndext1"), PlayerPrefs.GetInt("MaxTask") });
+		Do("click ButtonTaskClose");
+		Assert.True(Shown("panel_Chest"));
+		Assert.Equal("1", Label("label_Count"));
+		Do("click ButtonOpenChest");
+		Assert.True(Shown("panel_End"));
+		Do("click ButtonEndMenu", "wait 0.1");
+		Assert.Equal(TaskText.taskText[4], Label("label_Task0"));
+		Assert.Empty(Exceptions);
+	}
+
+	// 26: two magnets in one run; 2: two magnets over all runs.
+	[Fact]
+	public void RunMissionCountsOneRunTotalMissionAddsRuns()
+	{
+		Begin(26, 2);
+		EndTests.Lay(PropType.Magnet, 3);
+		Do("wait 1");
+		Assert.False(End());
+		Do("click ButtonEndMenu", "wait 0.1");
+		EndTests.Go();
+		EndTests.Lay(PropType.Magnet, 3);
+		Do("wait 1");
+		Assert.True(End());
+		Assert.Equal(new[] { 26, 4 }, new[] { PlayerPrefs.GetInt("TaskIndext0"), PlayerPrefs.GetInt("TaskIndext1") });
+	}
+
+	// 62: exactly 300 coins.
+	[Theory]
+	[InlineData(300, true)]
+	[InlineData(301, false)]
+	public void ExactCoinMission(int coins, bool met)
+	{
+		Begin(62);
+		Do(Times(coins, "key A"));
+		Assert.Equal(met, End());
+	}
+
+	// 19: 4000 points without a coin.
+	[Theory]
+	[InlineData(0, true)]
+	[InlineData(1, false)]
+	public void NoCoinMission(int coins, bool met)
+	{
+		Begin(19);
+		Do(Times(coins, "key A"));
+		Do("wait 75");
+		Assert.True(Find<GameMain>().score > 4000);
+		Assert.Equal(met, End());
+	}
+
+	// 52, 53, 54: 400 moves into the left, middle, right lane.
+	[Fact]
+	public void LaneMissionsCountMovesPerLane()
+	{
+		Begin(52, 53, 54);
+		Do(Times(400, "swipe left", "swipe right"));
+		Assert.True(End());
+		Assert.Equal(new[] { 4, 5, 54 }, new[] { PlayerPrefs.GetInt("TaskIndext0"), PlayerPrefs.GetInt("TaskIndext1"), PlayerPrefs.GetInt("TaskIndext2") });
+	}
+
+	// 34: two magnets one after the other; a coin between keeps the streak, another pickup breaks it.
+	[Theory]
+	[InlineData(PropType.Gold, true)]
+	[InlineData(PropType.Invincible, false)]
+	public void MagnetStreakMission(PropType between, bool met)
+	{
+		Begin(34);
+		EndTests.Lay(PropType.Magnet, 3);
+		EndTests.Lay(between, 6);
+		EndTests.Lay(PropType.Magnet, 9);
+		Do("wait 1.5");
+		if (!met) EndTests.Crash();//the shield takes the first hit
+		Assert.Equal(met, End());
+	}
+}
