@@ -164,7 +164,7 @@ public static class Scene
 		RemoveProp dodged = Remover(player, "RemoveDodged", gameMain, 0, 10, -6, 1, PropType.Jump, PropType.Down, PropType.Car, PropType.Cart);
 		Remover(player, "RemoveAll", gameMain, 0, 20, -12, 1);
 		RemoveProp relief = Remover(player, "RemoveRelief", gameMain, 0, 10, 5, 30);
-		// the boost's red collider sits above coin height
+		// the boost's red collider sits above coin and pickup height
 		RemoveProp boost = Remover(player, "RemoveAccelerate", gameMain, 0.9f, 2.2f, 8, 16);
 
 		// the menus
@@ -195,10 +195,10 @@ public static class Scene
 			PropPrefab(2, PropType.Jump, propCenter, 0.5f, 2, 1, 0.5f, true, arc),
 			PropPrefab(3, PropType.Down, propCenter, 2, 2, 1.4f, 0.5f),
 			PropPrefab(4, PropType.Fly, propCenter, 0.25f, 2, 0.5f, 1, true, new Vector3(0, 3, 6), new Vector3(0, 5, 10), new Vector3(0, 6, 14), new Vector3(0, 5, 18), new Vector3(0, 3, 22)),
-			PropPrefab(5, PropType.Baoxiang, propCenter, 0.5f, 1, 1, 1),
-			PropPrefab(6, PropType.Magnet, propCenter, 0.5f, 1, 1, 1),
-			PropPrefab(7, PropType.Accelerate, propCenter, 0.5f, 1, 1, 1),
-			PropPrefab(8, PropType.Invincible, propCenter, 0.5f, 1, 1, 1),
+			PropPrefab(5, PropType.Baoxiang, propCenter, 0.35f, 1, 0.7f, 1),
+			PropPrefab(6, PropType.Magnet, propCenter, 0.35f, 1, 0.7f, 1),
+			PropPrefab(7, PropType.Accelerate, propCenter, 0.35f, 1, 0.7f, 1),
+			PropPrefab(8, PropType.Invincible, propCenter, 0.35f, 1, 0.7f, 1),
 			PropPrefab(9, PropType.Gold, propCenter, 0.2f, 1, 1, 1) };
 		foreach (Prop p in propCenter.propPrefabs) Engine.Prefab(p.gameObject);
 
