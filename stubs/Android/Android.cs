@@ -51,7 +51,7 @@ namespace UnityEngine
 		// The back key: the activity asks the game to exit.
 		public void Back() { UnitySendMessage("Service", "GameExit", ""); }
 
-		public static void UnitySendMessage(string objectName, string methodName, string message)
+		static void UnitySendMessage(string objectName, string methodName, string message)
 		{
 			Engine.Later(() =>
 			{

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return name; }
 
 		internal Object CloneRaw()
 		{
@@ -214,7 +213,6 @@ namespace UnityEngine
 		internal virtual Component Copy() { return (Component)CloneRaw(); }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
@@ -294,7 +292,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
 		public Transform parent { get { return par; } set { SetParent(value, true); } }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -320,7 +317,7 @@ namespace UnityEngine
 			get { return par == null ? localRot : par.rotation * localRot; }
 			set { localRot = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -332,7 +329,6 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
 		public void Rotate(Vector3 axis, float angle, Space relativeTo) { Turn(Quaternion.AngleAxis(angle, axis), relativeTo); }
-		public void Rotate(float x, float y, float z) { Rotate(x, y, z, Space.Self); }
 		public void Rotate(float x, float y, float z, Space relativeTo) { Turn(Quaternion.Euler(x, y, z), relativeTo); }
 		void Turn(Quaternion q, Space relativeTo)
 		{

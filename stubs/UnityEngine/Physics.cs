@@ -39,7 +39,6 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class CharacterController : Collider
@@ -103,7 +102,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -167,7 +165,7 @@ namespace UnityEngine
 				if (!Slab(origin.x, d.x, min.x, max.x, ref t0, ref t1) || !Slab(origin.y, d.y, min.y, max.y, ref t0, ref t1) || !Slab(origin.z, d.z, min.z, max.z, ref t0, ref t1)) continue;
 				if (t0 <= 0) continue;
 				best = t0;
-				hitInfo = new RaycastHit { collider = c, point = origin + d * t0, distance = t0 };
+				hitInfo = new RaycastHit { collider = c, point = origin + d * t0 };
 			}
 			return hitInfo.collider != null;
 		}

@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Application.Write(message, LogType.Log); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Application.Write(message, LogType.Warning); }
 		public static void LogError(object message) { Application.Write(message, LogType.Error); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Application.Write(exception, LogType.Exception); }
@@ -57,7 +56,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Save()
+		internal static void Save()
 		{
 			if (file == null) return;
 			StringBuilder sb = new StringBuilder();
@@ -96,7 +95,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 	}
 
 	public static class Resources
@@ -137,7 +135,7 @@ namespace UnityEngine
 		public float volume = 1;
 		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
-		public float time;
+		float time;
 
 		public void Play() { isPlaying = clip != null; time = 0; }
 		public void Stop() { isPlaying = false; time = 0; }
