@@ -8,10 +8,12 @@ public static class Host
 {
 	public const float Dt = 1 / 60f;
 
-	public static void Start(string prefsFile)
+	// saved runs before the scene loads, as values saved earlier would be there
+	public static void Start(string prefsFile, Action saved = null)
 	{
 		Engine.Reset();
 		Engine.PrefsFile = prefsFile;
+		if (saved != null) saved();
 		Scene.Register();
 		Engine.LoadScene("Main");
 		Engine.Frame(Dt);

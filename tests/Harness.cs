@@ -6,28 +6,27 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Starts the game as the example does, one test at a time: statics and PlayerPrefs are reset first.
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected readonly List<string> Exceptions = new List<string>();
 
 	protected GameTest()
 	{
-		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception) Exceptions.Add(text + stack); };
+		Application.logMessageReceived += Log;
 		foreach (string v in new[] { "get_Show_Video_Button", "get_Show_Cm_Button", "get_Show_Hb_Button", "show_Inter_Video_Ad", "show_Cm_Dialog", "get_NoTest", "get_NoTest_BL" })
 			Environment.SetEnvironmentVariable(v, null);
 		UnityEngine.Random.InitState(1);
 	}
+
+	void Log(string text, string stack, LogType type) { if (type == LogType.Exception) Exceptions.Add(text + stack); }
+	public virtual void Dispose() { Application.logMessageReceived -= Log; }
 
 	// Starts the program; prefs are set before the scene loads, as a saved file would give them.
 	protected void Start(Action prefs = null)
 	{
 		GameMain.GameState = 0;
 		ZGameClass.shop_Player = ZGameClass.shop_Skateboard = string.Empty;
-		Engine.Reset();
-		if (prefs != null) prefs();
-		Scene.Register();
-		Engine.LoadScene("Main");
-		Engine.Frame(Host.Dt);
+		Host.Start(null, prefs);
 	}
 
 	protected void Do(params string[] commands)
