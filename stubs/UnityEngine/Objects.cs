@@ -51,7 +51,6 @@ namespace UnityEngine
 			return map[original];
 		}
 
-		public static void Destroy(Object obj) { DestroyImmediate(obj); }
 		public static void DestroyImmediate(Object obj)
 		{
 			if (!obj) return;
@@ -306,7 +305,7 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 
-		public Vector3 lossyScale { get { return par == null ? localScl : Vector3.Scale(par.lossyScale, localScl); } }
+		internal Vector3 lossyScale { get { return par == null ? localScl : Vector3.Scale(par.lossyScale, localScl); } }
 		public Vector3 position
 		{
 			get { return par == null ? localPos : par.TransformPoint(localPos); }
@@ -319,8 +318,8 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(rotation) * (p - position);
 			Vector3 s = lossyScale;
