@@ -199,7 +199,7 @@ public static class Scene
 			PropPrefab(6, PropType.Magnet, propCenter, 0.35f, 1, 0.7f, 1),
 			PropPrefab(7, PropType.Accelerate, propCenter, 0.35f, 1, 0.7f, 1),
 			PropPrefab(8, PropType.Invincible, propCenter, 0.35f, 1, 0.7f, 1),
-			PropPrefab(9, PropType.Gold, propCenter, 0.2f, 1, 1, 1) };
+			PropPrefab(9, PropType.Gold, propCenter, 0.1f, 1, 0.8f, 1) };
 		foreach (Prop p in propCenter.propPrefabs) Engine.Prefab(p.gameObject);
 
 		playerControl.controller = controller;

@@ -10,7 +10,6 @@ public class TaskItem : MonoBehaviour {
 	public Vector3 hidePosition;//隐藏时的位置
 	public float moveTime = 0.5f;
 
-	// GUICamera.Awake calls this before this item's own Awake may run.
 	public void SetIndext(int Indext){
 		label_Task.text = TaskText.taskText[Indext];
 	}

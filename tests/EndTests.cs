@@ -231,6 +231,9 @@ public class EndTests : GameTest
 		Assert.Equal("今天已抽奖,明天再来", Label("label_Prompt"));
 		Assert.Equal(stop, wheel.rotation);
 		Assert.False(Shown("panel_Chest"));
+		Do("click ButtonPrizeDrawClose", "click ButtonShopOpen", "click ShopOpenChest", "click ButtonOpenChest");
+		Assert.Equal("0", Label("label_Count"));
+		Assert.Equal(1, PlayerPrefs.GetInt("OpenChest"));
 		Assert.Empty(Exceptions);
 	}
 }

@@ -12,8 +12,11 @@ public class MenuTests : GameTest
 
 	public MenuTests()
 	{
-		Application.logMessageReceived += (t, s, type) => { if (t.StartsWith("Android: ")) calls.Add(t.Substring(9)); };
+		Application.logMessageReceived += Call;
 	}
+
+	void Call(string t, string s, LogType type) { if (t.StartsWith("Android: ")) calls.Add(t.Substring(9)); }
+	public override void Dispose() { base.Dispose(); Application.logMessageReceived -= Call; }
 
 	static int Coins { get { return PlayerPrefs.GetInt("Coin"); } }
 	static AudioSource Music { get { return Find<ZSound>().haveSource.Find(s => s.loop); } }
@@ -85,6 +88,8 @@ public class MenuTests : GameTest
 		Assert.Equal(500, Coins);
 		Assert.Equal(0, PlayerPrefs.GetInt("select_Player"));
 		Assert.Equal("Owned", Look(0, 1));
+		Do("swipe left", "click SelectPlayer1", "click ButtonSelectPlayerClose", "click ButtonStartGame", "wait 0.2");
+		Assert.True(Find<PlayerChange>().showPlayer[1].GetComponent<Animation>()["Start"].time > 0);
 		Assert.Empty(Exceptions);
 	}
 

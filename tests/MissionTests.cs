@@ -29,6 +29,8 @@ public class MissionTests : GameTest
 		Assert.Equal(TaskText.taskText[17], Label("label_Task0"));
 		Assert.True(End());
 		Assert.Equal(TaskText.taskText[4], Label("label_NewTask0"));
+		Do("wait 0.6");
+		Assert.Equal(new[] { 600f, 0 }, new[] { Obj("Task0").transform.localPosition.x, Obj("NewTask0").transform.localPosition.x });
 		Assert.Equal(new[] { 4, 1, 4 }, new[] { PlayerPrefs.GetInt("TaskIndext0"), PlayerPrefs.GetInt("TaskIndext1"), PlayerPrefs.GetInt("MaxTask") });
 		Do("click ButtonTaskClose");
 		Assert.True(Shown("panel_Chest"));
@@ -54,6 +56,27 @@ public class MissionTests : GameTest
 		Do("wait 1");
 		Assert.True(End());
 		Assert.Equal(new[] { 26, 4 }, new[] { PlayerPrefs.GetInt("TaskIndext0"), PlayerPrefs.GetInt("TaskIndext1") });
+	}
+
+	// 55: 30 slide barriers dodged in one run; those of earlier runs don't count.
+	[Fact]
+	public void EarlierDodgesDontMeetARunMission()
+	{
+		Start(() => { PlayerPrefs.SetInt("MaxTask", 3); PlayerPrefs.SetInt("TaskIndext0", 55); PlayerPrefs.SetInt("Down", 30); });
+		EndTests.Go();
+		Assert.False(End());
+	}
+
+	// Past the last mission the next is drawn among the texts (seed 2 draws a number past them from a wider range).
+	[Fact]
+	public void MissionsPastTheLastAreDrawnAmongTheTexts()
+	{
+		Start(() => { PlayerPrefs.SetInt("MaxTask", 85); for (int i = 0; i < 4; i++) PlayerPrefs.SetInt("TaskIndext" + i, 17); });
+		EndTests.Go();
+		UnityEngine.Random.InitState(2);
+		Assert.True(End());
+		Assert.All(Enumerable.Range(0, 4), i => Assert.InRange(PlayerPrefs.GetInt("TaskIndext" + i), 0, TaskText.taskText.Length - 1));
+		Assert.Empty(Exceptions);
 	}
 
 	// 62: exactly 300 coins.

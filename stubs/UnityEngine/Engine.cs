@@ -60,7 +60,7 @@ namespace UnityEngine
 
 		public static void PressKey(KeyCode key) { Input.pending.Add(key); }
 		public static void Mouse(bool held, Vector3 position) { Input.nextHeld = held; Input.nextPosition = position; }
-		public static void Later(Action a) { later.Add(a); }
+		internal static void Later(Action a) { later.Add(a); }
 
 		public static void Reset()
 		{
@@ -198,9 +198,8 @@ namespace UnityEngine
 		{
 			if (!(c is MonoBehaviour)) return;
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
-					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					Type ft = f.FieldType;
 					object v = f.GetValue(c);
 					if (ft == typeof(string)) { if (v == null) f.SetValue(c, ""); }

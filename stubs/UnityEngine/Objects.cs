@@ -54,19 +54,10 @@ namespace UnityEngine
 		public static void DestroyImmediate(Object obj)
 		{
 			if (!obj) return;
-			GameObject go = obj as GameObject;
-			if (go != null)
-			{
-				foreach (Component c in go.AllComponents()) { Engine.Deactivate(c); c.destroyed = true; Engine.Unregister(c); }
-				foreach (GameObject g in go.AllObjects()) { g.destroyed = true; Engine.objects.Remove(g); }
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
-				return;
-			}
-			Component k = (Component)obj;
-			Engine.Deactivate(k);
-			k.destroyed = true;
-			k.gameObject.components.Remove(k);
-			Engine.Unregister(k);
+			GameObject go = (GameObject)obj;
+			foreach (Component c in go.AllComponents()) { Engine.Deactivate(c); c.destroyed = true; Engine.Unregister(c); }
+			foreach (GameObject g in go.AllObjects()) { g.destroyed = true; Engine.objects.Remove(g); }
+			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 		}
 
 		public static Object FindObjectOfType(Type type)
@@ -166,7 +157,7 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public static GameObject Find(string name)
+		internal static GameObject Find(string name)
 		{
 			foreach (GameObject g in Engine.objects) if (g.name == name && g.activeInHierarchy) return g;
 			return null;
@@ -213,8 +204,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -350,6 +339,4 @@ namespace UnityEngine
 	public sealed class RequireComponent : Attribute { public Type type; public RequireComponent(Type type) { this.type = type; } }
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }
