@@ -58,6 +58,16 @@ public class MissionTests : GameTest
 		Assert.Equal(new[] { 26, 4 }, new[] { PlayerPrefs.GetInt("TaskIndext0"), PlayerPrefs.GetInt("TaskIndext1") });
 	}
 
+	// 12: a chest bought in the shop counts toward the next run's end.
+	[Fact]
+	public void ShopChestMeetsTheBuyMission()
+	{
+		Start(() => { PlayerPrefs.SetInt("MaxTask", 3); PlayerPrefs.SetInt("TaskIndext0", 12); PlayerPrefs.SetInt("Coin", 150); });
+		Do("click ButtonShopOpen", "click ShopOpenChest", "click ButtonOpenChest", "click ButtonShopClose");
+		EndTests.Go();
+		Assert.True(End());
+	}
+
 	// 55: 30 slide barriers dodged in one run; those of earlier runs don't count.
 	[Fact]
 	public void EarlierDodgesDontMeetARunMission()
