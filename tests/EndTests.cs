@@ -5,15 +5,12 @@ using Xunit;
 
 public class EndTests : GameTest
 {
-	// Starts a run on a clear track: the row laid at load is taken away and no more props come.
+	// Starts a run on a clear track.
 	internal static void Go()
 	{
 		Host.Run("click ButtonStartGame");
 		Host.Wait(1);
-		PropCenter c = Find<PropCenter>();
-		c.farCarPoint.z += 1000;
-		c.farGoldPoint.z += 1000;
-		foreach (GameObject g in Engine.Objects) g.GetComponent<Prop>()?.SetUse(false);
+		ClearTrack();
 	}
 
 	internal static void Lay(PropType t, float dz)

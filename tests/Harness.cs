@@ -29,6 +29,15 @@ public abstract class GameTest : IDisposable
 		Host.Start(null, prefs);
 	}
 
+	// Keeps the runner clear: no more rows or coin lines come, and those already laid are taken away.
+	internal static void ClearTrack()
+	{
+		PropCenter c = Find<PropCenter>();
+		c.farCarPoint.z += 1e5f;
+		c.farGoldPoint.z += 1e5f;
+		foreach (GameObject g in Engine.Objects) { Prop p = g.GetComponent<Prop>(); if (p != null && p.isUse) p.SetUse(false); }
+	}
+
 	protected void Do(params string[] commands)
 	{
 		foreach (string c in commands) Assert.Null(Host.Run(c));
