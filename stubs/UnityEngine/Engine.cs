@@ -24,11 +24,7 @@ namespace UnityEngine
 		public static List<GameObject> Objects { get { return objects; } }
 		public static string SceneName { get { return scenes[sceneIndex].Key; } }
 
-		public static string PrefsFile
-		{
-			get { return PlayerPrefs.file; }
-			set { PlayerPrefs.Open(value); }
-		}
+		public static string PrefsFile { set { PlayerPrefs.Open(value); } }
 
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 

@@ -43,7 +43,6 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2;
 		public bool isGrounded { get; private set; }
@@ -52,9 +51,8 @@ namespace UnityEngine
 		{
 			Vector3 s = transform.lossyScale;
 			Vector3 half = new Vector3(radius * Math.Abs(s.x), height * 0.5f * Math.Abs(s.y), radius * Math.Abs(s.z));
-			Vector3 c = at + transform.rotation * Vector3.Scale(s, center);
-			min = c - half;
-			max = c + half;
+			min = at - half;
+			max = at + half;
 		}
 
 		// Moves down onto what it lands on, then along x and z unless something solid is in the way.

@@ -8,12 +8,11 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log, Exception }
 
 	public static class Debug
 	{
 		public static void Log(object message) { Application.Write(message, LogType.Log); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Application.Write(message, LogType.Error); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		internal static void LogException(Exception exception) { Application.Write(exception, LogType.Exception); }
@@ -224,9 +223,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Mesh : Object
