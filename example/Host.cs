@@ -43,8 +43,15 @@ public static class Host
 				return null;
 			case "swipe":
 				Vector3 from = new Vector3(400, 300, 0);
-				Vector3 d = arg == "left" ? Vector3.left : arg == "right" ? Vector3.right : arg == "up" ? Vector3.up : arg == "down" ? -Vector3.up : Vector3.zero;
-				if (d == Vector3.zero) return "swipe left, right, up or down";
+				Vector3 d;
+				switch (arg)
+				{
+					case "left": d = Vector3.left; break;
+					case "right": d = Vector3.right; break;
+					case "up": d = Vector3.up; break;
+					case "down": d = -Vector3.up; break;
+					default: return "swipe left, right, up or down";
+				}
 				Engine.Mouse(true, from);
 				Engine.Frame(Dt);
 				Engine.Mouse(true, from + d * 100);

@@ -13,7 +13,7 @@ public static class Scene
 		Engine.AddScene("Null", () => { });
 	}
 
-	static GameObject O(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, bool active = true)
+	static GameObject NewObject(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, bool active = true)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.SetParent(parent.transform, false);
@@ -22,11 +22,11 @@ public static class Scene
 		return go;
 	}
 
-	static T C<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
 	static BoxCollider Box(GameObject go, float cy, float sx, float sy, float sz, bool trigger = true)
 	{
-		BoxCollider b = C<BoxCollider>(go);
+		BoxCollider b = Add<BoxCollider>(go);
 		b.center = new Vector3(0, cy, 0);
 		b.size = new Vector3(sx, sy, sz);
 		b.isTrigger = trigger;
@@ -36,17 +36,17 @@ public static class Scene
 	// A button is named like the method it calls on target.
 	static GameObject Btn(GameObject parent, string method, Component target, string tag = null, bool active = true)
 	{
-		GameObject go = O(method, parent, 0, 0, 0, active);
-		UIButtonMessage m = C<UIButtonMessage>(go);
+		GameObject go = NewObject(method, parent, 0, 0, 0, active);
+		UIButtonMessage m = Add<UIButtonMessage>(go);
 		m.target = target.gameObject;
 		m.functionName = method;
-		if (tag != null) { go.tag = tag; C<Simple_Anim>(go); }
+		if (tag != null) { go.tag = tag; Add<Simple_Anim>(go); }
 		return go;
 	}
 
 	static UILabel Label(GameObject parent, string name, string text = "")
 	{
-		UILabel l = C<UILabel>(O(name, parent));
+		UILabel l = Add<UILabel>(NewObject(name, parent));
 		l.text = text;
 		return l;
 	}
@@ -54,15 +54,15 @@ public static class Scene
 	static GameObject[] Effects(GameObject parent, string name)
 	{
 		GameObject[] e = new GameObject[6];
-		for (int i = 0; i < 6; i++) e[i] = O(name + i, parent, 0, 0, 0, false);
+		for (int i = 0; i < 6; i++) e[i] = NewObject(name + i, parent, 0, 0, 0, false);
 		return e;
 	}
 
 	static RemoveProp Remover(GameObject player, string name, GameMain gameMain, float cy, float sy, float z, float sz, params PropType[] types)
 	{
-		GameObject go = O(name, player, 0, 0, z);
+		GameObject go = NewObject(name, player, 0, 0, z);
 		Box(go, cy, 12, sy, sz);
-		RemoveProp r = C<RemoveProp>(go);
+		RemoveProp r = Add<RemoveProp>(go);
 		r.gameMain = gameMain;
 		r.propType = types;
 		return r;
@@ -71,7 +71,7 @@ public static class Scene
 	// A shop row: one ZItem a model, with a lock, the locked/owned/selected looks and a select button.
 	static ShowObject Shop(GameObject panel, ShowObject.ShowType type, int count, GameMain gameMain, string select)
 	{
-		ShowObject show = C<ShowObject>(O("Show" + type, panel));
+		ShowObject show = Add<ShowObject>(NewObject("Show" + type, panel));
 		show.gameMain = gameMain;
 		show.showType = type;
 		show.target = gameMain.gameObject;
@@ -80,17 +80,17 @@ public static class Scene
 		show.showObject = new ZItem[count];
 		for (int i = 0; i < count; i++)
 		{
-			GameObject item = O(type + "" + i, show.gameObject, i * 3);
-			ZItem z = show.showObject[i] = C<ZItem>(item);
+			GameObject item = NewObject(type + "" + i, show.gameObject, i * 3);
+			ZItem z = show.showObject[i] = Add<ZItem>(item);
 			z.indext = i;
-			z.object_State = new[] { O("Locked", item), O("Owned", item), O("Selected", item) };
-			z.object_Lock = O("Lock", item);
-			ZRotation spin = C<ZRotation>(O("Model", item));
+			z.object_State = new[] { NewObject("Locked", item), NewObject("Owned", item), NewObject("Selected", item) };
+			z.object_Lock = NewObject("Lock", item);
+			ZRotation spin = Add<ZRotation>(NewObject("Model", item));
 			spin.y = true;
 			spin.speed = 30;
 			spin.isWord = true;
-			ZButtonMessage b = C<ZButtonMessage>(O(select + i, item));
-			C<UIButtonMessage>(b.gameObject);
+			ZButtonMessage b = Add<ZButtonMessage>(NewObject(select + i, item));
+			Add<UIButtonMessage>(b.gameObject);
 			b.target = show.gameObject;
 			b.function = "ButtonSelect";
 			b.indext = i;
@@ -100,13 +100,23 @@ public static class Scene
 		return show;
 	}
 
+	// A mission row: its label, shown at x 0 and hidden at x 600.
+	static TaskItem Task(GameObject panel, string name, int row, float x)
+	{
+		TaskItem item = Add<TaskItem>(NewObject(name, panel, x, -60 * row));
+		item.label_Task = Label(item.gameObject, "label_" + name);
+		item.showPosition = new Vector3(0, -60 * row, 0);
+		item.hidePosition = new Vector3(600, -60 * row, 0);
+		return item;
+	}
+
 	static Prop PropPrefab(int slot, PropType type, PropCenter center, float cy, float sx, float sy, float sz, bool trigger = true, params Vector3[] gold)
 	{
-		GameObject go = O("Prop" + slot + "_" + type);
-		Prop p = C<Prop>(go);
+		GameObject go = NewObject("Prop" + slot + "_" + type);
+		Prop p = Add<Prop>(go);
 		p.propType = type;
 		p.propCenter = center;
-		p.meshRenderer = C<MeshRenderer>(go);
+		p.meshRenderer = Add<MeshRenderer>(go);
 		p.SelfCollider = Box(go, cy, sx, sy, sz, trigger);
 		p.goldPoint = gold;
 		p.normalPoint = new Vector3(0, 0.2f, 0);
@@ -116,47 +126,47 @@ public static class Scene
 	static void BuildMain()
 	{
 		// the track
-		Box(O("Ground", null, 0, 0, 0), -0.5f, 30, 1, 1000000, false);
-		GameObject[] lanes = { O("Lane0", null, -2.5f), O("Lane1"), O("Lane2", null, 2.5f) };
-		Panel_Tutorial tutorial = C<Panel_Tutorial>(O("Tutorial"));
-		tutorial.Left = O("Left", tutorial.gameObject, 0, 0, 30);
-		tutorial.Down = O("Down", tutorial.gameObject, 0, 0, 60);
-		tutorial.Right = O("Right", tutorial.gameObject, 0, 0, 90);
-		tutorial.Up = O("Up", tutorial.gameObject, 0, 0, 120);
-		tutorial.Magent = O("Magent", tutorial.gameObject, 0, 0, 150);
-		tutorial.Gold = O("Gold", tutorial.gameObject, 0, 0, 180);
-		tutorial.Invincible = O("Invincible", tutorial.gameObject, 0, 0, 210);
-		tutorial.Fly = O("Fly", tutorial.gameObject, 0, 0, 240);
-		tutorial.Accelerate = O("Accelerate", tutorial.gameObject, 0, 0, 270);
+		Box(NewObject("Ground", null, 0, 0, 0), -0.5f, 30, 1, 1000000, false);
+		GameObject[] lanes = { NewObject("Lane0", null, -2.5f), NewObject("Lane1"), NewObject("Lane2", null, 2.5f) };
+		Panel_Tutorial tutorial = Add<Panel_Tutorial>(NewObject("Tutorial"));
+		tutorial.Left = NewObject("Left", tutorial.gameObject, 0, 0, 30);
+		tutorial.Down = NewObject("Down", tutorial.gameObject, 0, 0, 60);
+		tutorial.Right = NewObject("Right", tutorial.gameObject, 0, 0, 90);
+		tutorial.Up = NewObject("Up", tutorial.gameObject, 0, 0, 120);
+		tutorial.Magent = NewObject("Magent", tutorial.gameObject, 0, 0, 150);
+		tutorial.Gold = NewObject("Gold", tutorial.gameObject, 0, 0, 180);
+		tutorial.Invincible = NewObject("Invincible", tutorial.gameObject, 0, 0, 210);
+		tutorial.Fly = NewObject("Fly", tutorial.gameObject, 0, 0, 240);
+		tutorial.Accelerate = NewObject("Accelerate", tutorial.gameObject, 0, 0, 270);
 
 		// the runner
-		GameObject player = O("Player", null, 0, 1, 0);
+		GameObject player = NewObject("Player", null, 0, 1, 0);
 		player.tag = "Player";
-		CharacterController controller = C<CharacterController>(player);
+		CharacterController controller = Add<CharacterController>(player);
 		controller.radius = 0.4f;
 		controller.height = 2;
-		GameMain gameMain = C<GameMain>(player);
-		PlayerControl playerControl = C<PlayerControl>(player);
-		GameObject models = O("Players", player);
-		PlayerChange playerChange = C<PlayerChange>(models);
+		GameMain gameMain = Add<GameMain>(player);
+		PlayerControl playerControl = Add<PlayerControl>(player);
+		GameObject models = NewObject("Players", player);
+		PlayerChange playerChange = Add<PlayerChange>(models);
 		playerChange.gameMain = gameMain;
 		playerChange.showPlayer = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 		{
-			GameObject model = playerChange.showPlayer[i] = O("Player" + i, models);
-			Animation ani = C<Animation>(model);
+			GameObject model = playerChange.showPlayer[i] = NewObject("Player" + i, models);
+			Animation ani = Add<Animation>(model);
 			for (int k = 0; k < clips.Length; k++) ani.AddClip(new AnimationClip { name = clips[k], length = clipLengths[k] }, clips[k]);
 		}
-		ShowObject boards = C<ShowObject>(O("Boards", player));
+		ShowObject boards = Add<ShowObject>(NewObject("Boards", player));
 		boards.showType = ShowObject.ShowType.Null;
 		boards.gameMain = gameMain;
 		boards.showObject = new ZItem[8];
-		for (int i = 0; i < 8; i++) boards.showObject[i] = C<ZItem>(O("Board" + i, boards.gameObject));
+		for (int i = 0; i < 8; i++) boards.showObject[i] = Add<ZItem>(NewObject("Board" + i, boards.gameObject));
 
-		GameObject cam = O("Main Camera", player, 0, 1.5f, 5);
+		GameObject cam = NewObject("Main Camera", player, 0, 1.5f, 5);
 		cam.transform.localRotation = Quaternion.Euler(10, 180, 0);
-		C<Camera>(cam);
-		StartCamera startCamera = C<StartCamera>(cam);
+		Add<Camera>(cam);
+		StartCamera startCamera = Add<StartCamera>(cam);
 		startCamera.gamePosition = new Vector3(0, 3, -7);
 		startCamera.gameRotation = new Vector3(15, 0, 0);
 
@@ -168,15 +178,15 @@ public static class Scene
 		RemoveProp boost = Remover(player, "RemoveAccelerate", gameMain, 0.9f, 2.2f, 8, 16);
 
 		// the menus
-		GameObject gui = O("GUI", null, -1000, 1000);
-		GUICamera guiCamera = C<GUICamera>(gui);
-		GameObject service = O("Service");
-		Service serviceC = C<Service>(service);
+		GameObject gui = NewObject("GUI", null, -1000, 1000);
+		GUICamera guiCamera = Add<GUICamera>(gui);
+		GameObject service = NewObject("Service");
+		Service serviceC = Add<Service>(service);
 		serviceC.playerControl = playerControl;
 		serviceC.guiCamera = guiCamera;
-		ZSound zSound = C<ZSound>(O("ZSound"));
+		ZSound zSound = Add<ZSound>(NewObject("ZSound"));
 
-		PropCenter propCenter = C<PropCenter>(O("PropCenter"));
+		PropCenter propCenter = Add<PropCenter>(NewObject("PropCenter"));
 		propCenter.guiCamera = guiCamera;
 		propCenter.panel_Tutorial = tutorial;
 		propCenter.player = playerControl;
@@ -184,10 +194,10 @@ public static class Scene
 		Prop car = PropPrefab(0, PropType.Car, propCenter, 1, 2, 2, 4, false);
 		car.tag = "PropCar";
 		car.speed = 5;
-		car.Baoxiang = O("Baoxiang", car.gameObject, 0, 2.5f);
-		car.Magent = O("Magent", car.gameObject, 0, 2.5f);
-		car.Invincible = O("Invincible", car.gameObject, 0, 2.5f);
-		car.Accelerate = O("Accelerate", car.gameObject, 0, 2.5f);
+		car.Baoxiang = NewObject("Baoxiang", car.gameObject, 0, 2.5f);
+		car.Magent = NewObject("Magent", car.gameObject, 0, 2.5f);
+		car.Invincible = NewObject("Invincible", car.gameObject, 0, 2.5f);
+		car.Accelerate = NewObject("Accelerate", car.gameObject, 0, 2.5f);
 		Vector3[] arc = { new Vector3(0, 1.5f, -2), new Vector3(0, 2, 0), new Vector3(0, 1.5f, 2) };
 		propCenter.propPrefabs = new[] {
 			car,
@@ -216,7 +226,7 @@ public static class Scene
 		gameMain.playerControl = playerControl;
 		gameMain.guiCamera = guiCamera;
 		gameMain.startCamera = startCamera;
-		gameMain.addGoldShow = C<ParticleSystem>(O("AddGoldShow", player));
+		gameMain.addGoldShow = Add<ParticleSystem>(NewObject("AddGoldShow", player));
 		gameMain.playerChange = playerChange;
 		gameMain.showSkateboard = boards;
 		gameMain.remProp = relief.GetComponent<BoxCollider>();
@@ -226,27 +236,27 @@ public static class Scene
 		gameMain.magent_Object = Effects(player, "Magent");
 		gameMain.accelerate_Object = Effects(player, "Accelerate");
 		gameMain.invincible_Object = Effects(player, "Invincible");
-		gameMain.particleAccelerate = C<ParticleSystem>(O("ParticleAccelerate", player));
-		gameMain.particle_Invincible = C<ParticleSystem>(O("ParticleInvincible", player));
+		gameMain.particleAccelerate = Add<ParticleSystem>(NewObject("ParticleAccelerate", player));
+		gameMain.particle_Invincible = Add<ParticleSystem>(NewObject("ParticleInvincible", player));
 
-		CheckTask checkTask = C<CheckTask>(O("CheckTask"));
+		CheckTask checkTask = Add<CheckTask>(NewObject("CheckTask"));
 		checkTask.gameMain = gameMain;
 		checkTask.playerControl = playerControl;
 		checkTask.propCenter = propCenter;
 		checkTask.removeProp = dodged;
 
-		ZCheckData checkData = C<ZCheckData>(O("ZCheckData"));
+		ZCheckData checkData = Add<ZCheckData>(NewObject("ZCheckData"));
 		checkData.endTime = new[] { 2027, 8, 1 };
 		checkData.sceneName = "Null";
 
 		// the GUI: each panel is a child named like its GUICamera field
 		guiCamera.gameMain = gameMain;
 		guiCamera.service = serviceC;
-		GameObject menu = guiCamera.panelMenu = O("panelMenu", gui);
-		C<UILabel>(O("Title", menu)).text = "Runner";
+		GameObject menu = guiCamera.panelMenu = NewObject("panelMenu", gui);
+		Add<UILabel>(NewObject("Title", menu)).text = "Runner";
 		menu.transform.GetChild(0).gameObject.tag = "Title";
-		C<Simple_Anim>(menu.transform.GetChild(0).gameObject);
-		ZMesh quad = C<ZMesh>(O("Background", menu));
+		Add<Simple_Anim>(menu.transform.GetChild(0).gameObject);
+		ZMesh quad = Add<ZMesh>(NewObject("Background", menu));
 		quad.size = new Vector2(2, 1);
 		guiCamera.menu_Gold = Label(menu, "menu_Gold");
 		Btn(menu, "ButtonStartGame", guiCamera, "PlayBtn");
@@ -263,46 +273,46 @@ public static class Scene
 		guiCamera.Button_Xinshou = Btn(menu, "ButtonXinshouOpen", guiCamera, "GiftPackage");
 		guiCamera.Button_Hongbao = Btn(menu, "ButtonHongbaoOpen", guiCamera, null, false);
 
-		GameObject game = guiCamera.panelGame = O("panelGame", gui, 0, 0, 0, false);
+		GameObject game = guiCamera.panelGame = NewObject("panelGame", gui, 0, 0, 0, false);
 		guiCamera.game_Score = Label(game, "game_Score", "0");
 		guiCamera.game_Gold = Label(game, "game_Gold", "0");
 		Btn(game, "ButtonStop", guiCamera);
 		GameObject bar = Btn(game, "ButtonShowBar", guiCamera);
-		ShowBar showBar = gameMain.showBar = C<ShowBar>(bar);
-		showBar.slider = C<UISlider>(bar);
-		showBar.fullSprite = C<UISprite>(O("Full", bar));
+		ShowBar showBar = gameMain.showBar = Add<ShowBar>(bar);
+		showBar.slider = Add<UISlider>(bar);
+		showBar.fullSprite = Add<UISprite>(NewObject("Full", bar));
 		guiCamera.ItemLabel = new[] {
 			Label(Btn(game, "ButtonMagentOpen", guiCamera), "Item1"),
 			Label(Btn(game, "ButtonInvincibleOpen", guiCamera), "Item2"),
 			Label(Btn(game, "ButtonAccelerateOpen", guiCamera), "Item3") };
 		guiCamera.startAccelearteObject = Btn(game, "ButtonStartAccelearte", guiCamera);
-		Panel_Particle particle = guiCamera.panel_Particle = C<Panel_Particle>(O("panel_Particle", gui));
-		particle.invincibleObject = O("InvincibleBreak", particle.gameObject, 0, 0, 0, false);
+		Panel_Particle particle = guiCamera.panel_Particle = Add<Panel_Particle>(NewObject("panel_Particle", gui));
+		particle.invincibleObject = NewObject("InvincibleBreak", particle.gameObject, 0, 0, 0, false);
 
-		GameObject stop = guiCamera.panelStop = O("panelStop", gui, 0, 0, 0, false);
+		GameObject stop = guiCamera.panelStop = NewObject("panelStop", gui, 0, 0, 0, false);
 		Btn(stop, "ButtonStopClose", guiCamera);
 		Btn(stop, "ButtonContinue", guiCamera);
 		Btn(stop, "ButtonMenu", guiCamera);
-		GameObject optation = guiCamera.panelOptation = O("panelOptation", gui, 0, 0, 0, false);
+		GameObject optation = guiCamera.panelOptation = NewObject("panelOptation", gui, 0, 0, 0, false);
 		Btn(optation, "ButtonOptationClose", guiCamera);
-		StatusSwitch sound = C<StatusSwitch>(Btn(optation, "Button_ChangeSoundState", guiCamera));
-		sound.stateObject = new[] { O("SoundOff", sound.gameObject), O("SoundOn", sound.gameObject) };
+		StatusSwitch sound = Add<StatusSwitch>(Btn(optation, "Button_ChangeSoundState", guiCamera));
+		sound.stateObject = new[] { NewObject("SoundOff", sound.gameObject), NewObject("SoundOn", sound.gameObject) };
 		guiCamera.soundSwitch = new[] { sound };
 
-		GameObject players = guiCamera.panelPlayer = O("panelPlayer", gui, 0, 0, 0, false);
+		GameObject players = guiCamera.panelPlayer = NewObject("panelPlayer", gui, 0, 0, 0, false);
 		Btn(players, "ButtonSelectPlayerClose", guiCamera);
-		GameObject skateboards = guiCamera.panelSkateboard = O("panelSkateboard", gui, 0, 0, 0, false);
+		GameObject skateboards = guiCamera.panelSkateboard = NewObject("panelSkateboard", gui, 0, 0, 0, false);
 		Btn(skateboards, "ButtonSelectSkateboardClose", guiCamera);
 		gameMain.showObject = new[] {
 			Shop(players, ShowObject.ShowType.Player, 6, gameMain, "SelectPlayer"),
 			Shop(skateboards, ShowObject.ShowType.Skateboard, 8, gameMain, "SelectSkateboard") };
 
-		GameObject shop = guiCamera.panelShop = O("panelShop", gui, 0, 0, 0, false);
+		GameObject shop = guiCamera.panelShop = NewObject("panelShop", gui, 0, 0, 0, false);
 		foreach (string pay in new[] { "Pay8", "Pay10", "Pay15", "Pay20", "Pay29" }) Btn(shop, pay, guiCamera, "ButtonPurchase");
 		Btn(shop, "ShopOpenChest", guiCamera);
 		Btn(shop, "ButtonShopClose", guiCamera);
 
-		GameObject relive = guiCamera.panelRelive = O("panelRelive", gui, 0, 0, 0, false);
+		GameObject relive = guiCamera.panelRelive = NewObject("panelRelive", gui, 0, 0, 0, false);
 		guiCamera.label_ReliefTime = Label(relive, "label_ReliefTime");
 		guiCamera.label_Score = Label(relive, "label_Score");
 		guiCamera.endShowGold = new GameObject[5];
@@ -311,36 +321,35 @@ public static class Scene
 		Btn(relive, "ButtonReliveYes", guiCamera);
 		Btn(relive, "ButtonReliveNo", guiCamera);
 
-		GameObject task = guiCamera.panel_Task = O("panel_Task", gui, 0, 0, 0, false);
+		GameObject task = guiCamera.panel_Task = NewObject("panel_Task", gui, 0, 0, 0, false);
 		guiCamera.taskItem = new TaskItem[4];
 		guiCamera.newTaskItem = new TaskItem[4];
-		for (int i = 0; i < 8; i++)
-		{
-			TaskItem item = C<TaskItem>(O((i < 4 ? "Task" : "NewTask") + i % 4, task, i < 4 ? 0 : 600, -60 * (i % 4)));
-			item.label_Task = Label(item.gameObject, "label_" + item.name);
-			item.showPosition = new Vector3(0, -60 * (i % 4), 0);
-			item.hidePosition = new Vector3(600, -60 * (i % 4), 0);
-			if (i < 4) guiCamera.taskItem[i] = item; else guiCamera.newTaskItem[i - 4] = item;
-		}
+		for (int i = 0; i < 4; i++) guiCamera.taskItem[i] = Task(task, "Task" + i, i, 0);
+		for (int i = 0; i < 4; i++) guiCamera.newTaskItem[i] = Task(task, "NewTask" + i, i, 600);
 		Btn(task, "ButtonTaskClose", guiCamera, "ButtonOK");
 		guiCamera.checkTask = checkTask;
 
-		GameObject chest = guiCamera.panel_Chest = O("panel_Chest", gui, 0, 0, 0, false);
-		Panel_Chest panelChest = guiCamera.panelChest = C<Panel_Chest>(chest);
+		GameObject chest = guiCamera.panel_Chest = NewObject("panel_Chest", gui, 0, 0, 0, false);
+		Panel_Chest panelChest = guiCamera.panelChest = Add<Panel_Chest>(chest);
 		panelChest.guiCamera = guiCamera;
 		panelChest.gameMain = gameMain;
 		panelChest.label_Count = Label(chest, "label_Count");
 		panelChest.label_Reward = Label(chest, "label_Reward");
-		panelChest.rewards = new ChestReward[11];
-		int[] gold = { 100, 200, 500, 0, 0, 0, 300, 0, 1000, 50, 2000 };
-		for (int i = 0; i < 11; i++)
-		{
-			ChestReward r = panelChest.rewards[i] = new ChestReward { gold = gold[i], item1 = i == 3 || i == 7 ? 1 : 0, item2 = i == 4 || i == 7 ? 1 : 0, item3 = i == 5 || i == 7 ? 1 : 0 };
-			r.text = r.gold > 0 ? "+" + r.gold + " gold" : "+" + (i == 7 ? "1 each item" : "1 item" + (i - 2));
-		}
+		panelChest.rewards = new[] {
+			new ChestReward { gold = 100, text = "+100 gold" },
+			new ChestReward { gold = 200, text = "+200 gold" },
+			new ChestReward { gold = 500, text = "+500 gold" },
+			new ChestReward { item1 = 1, text = "+1 item1" },
+			new ChestReward { item2 = 1, text = "+1 item2" },
+			new ChestReward { item3 = 1, text = "+1 item3" },
+			new ChestReward { gold = 300, text = "+300 gold" },
+			new ChestReward { item1 = 1, item2 = 1, item3 = 1, text = "+1 each item" },
+			new ChestReward { gold = 1000, text = "+1000 gold" },
+			new ChestReward { gold = 50, text = "+50 gold" },
+			new ChestReward { gold = 2000, text = "+2000 gold" } };
 		Btn(chest, "ButtonOpenChest", panelChest);
 
-		GameObject end = guiCamera.panel_End = O("panel_End", gui, 0, 0, 0, false);
+		GameObject end = guiCamera.panel_End = NewObject("panel_End", gui, 0, 0, 0, false);
 		guiCamera.end_Score = Label(end, "end_Score");
 		guiCamera.end_Gold = Label(end, "end_Gold");
 		guiCamera.end_Dis = Label(end, "end_Dis");
@@ -348,36 +357,36 @@ public static class Scene
 		guiCamera.panel_End_CommentBtn = Btn(end, "ButtonCommentOpen", guiCamera, null, false);
 		Btn(end, "ButtonEndMenu", guiCamera);
 
-		GameObject cont = guiCamera.panel_Continue = O("panel_Continue", gui, 0, 0, 0, false);
-		C<Panel_Continue>(cont).label_Time = Label(cont, "label_Time");
+		GameObject cont = guiCamera.panel_Continue = NewObject("panel_Continue", gui, 0, 0, 0, false);
+		Add<Panel_Continue>(cont).label_Time = Label(cont, "label_Time");
 
 		// the prize wheel: ten sectors at 36 degree steps, the pointer fixed above them
-		GameObject draw = guiCamera.panel_PrizeDraw = O("panel_PrizeDraw", gui, 0, 0, 0, false);
-		Jqueryrotate wheel = C<Jqueryrotate>(O("Wheel", draw));
+		GameObject draw = guiCamera.panel_PrizeDraw = NewObject("panel_PrizeDraw", gui, 0, 0, 0, false);
+		Jqueryrotate wheel = Add<Jqueryrotate>(NewObject("Wheel", draw));
 		wheel.label_Prompt = Label(draw, "label_Prompt");
 		for (int i = 0; i < 10; i++)
 		{
 			float a = i * 36 * Mathf.PI / 180;
-			GameObject sector = O("collider" + (i + 1), wheel.gameObject, 100 * (float)System.Math.Sin(a), 100 * (float)System.Math.Cos(a));
+			GameObject sector = NewObject("collider" + (i + 1), wheel.gameObject, 100 * (float)System.Math.Sin(a), 100 * (float)System.Math.Cos(a));
 			sector.transform.localRotation = Quaternion.Euler(0, 0, -i * 36);
 			Box(sector, 0, 60, 10, 1);
 		}
-		GameObject pointer = O("Pointer", draw, 0, 100);
+		GameObject pointer = NewObject("Pointer", draw, 0, 100);
 		Box(pointer, 0, 2, 2, 1);
-		Indicator indicator = panelChest.indicator = C<Indicator>(pointer);
+		Indicator indicator = panelChest.indicator = Add<Indicator>(pointer);
 		indicator.guiCamrea = guiCamera;
 		Btn(draw, "ButtonStartRotate", wheel);
 		Btn(draw, "ButtonPrizeDrawClose", guiCamera);
 
-		GameObject xinshou = guiCamera.panel_Xinshou = O("panel_Xinshou", gui, 0, 0, 0, false);
+		GameObject xinshou = guiCamera.panel_Xinshou = NewObject("panel_Xinshou", gui, 0, 0, 0, false);
 		Btn(xinshou, "ButtonXinshouGet", guiCamera);
 		Btn(xinshou, "ButtonXinshouClose", guiCamera);
-		guiCamera.panel_Hongbao = O("panel_Hongbao", gui, 0, 0, 0, false);
+		guiCamera.panel_Hongbao = NewObject("panel_Hongbao", gui, 0, 0, 0, false);
 		Btn(guiCamera.panel_Hongbao, "ButtonHongbaoClose", guiCamera);
-		guiCamera.panel_Info = O("panel_Info", gui, 0, 0, 0, false);
+		guiCamera.panel_Info = NewObject("panel_Info", gui, 0, 0, 0, false);
 		Btn(guiCamera.panel_Info, "ButtonInfoClose", guiCamera);
-		guiCamera.panel_Tutorial = O("panel_Tutorial", gui, 0, 0, 0, false);
-		ZPanel_Prompt prompt = guiCamera.panel_Prompt = C<ZPanel_Prompt>(O("panel_Prompt", gui, 0, 0, 0, false));
+		guiCamera.panel_Tutorial = NewObject("panel_Tutorial", gui, 0, 0, 0, false);
+		ZPanel_Prompt prompt = guiCamera.panel_Prompt = Add<ZPanel_Prompt>(NewObject("panel_Prompt", gui, 0, 0, 0, false));
 		Btn(prompt.gameObject, "Button_Back", prompt);
 		Btn(prompt.gameObject, "Button_Pay", prompt);
 	}
