@@ -12,41 +12,62 @@ public class CheckTask : MonoBehaviour {
 	public PropCenter propCenter;
 	public RemoveProp removeProp;//计数躲过的 Jump, Down, Car, Cart
 
-	//计数器: up to Move saved as totals ("Task"+name) at a run's end; up to DodgeJump this run only;
-	//then totals kept elsewhere (this run = now minus the run's start)
-	enum C{Gold,Fly,Magnet,Accel,Invin,Box,Coin,Score,Jump,Move0,Move1,Move2,Down0,Down1,Down2,
-		Move,Down,Power,Pick,Kinds,Streak,AccelUse,InvinUse,Revive,DieTime,LaneTime,LaneScore,
-		DodgeJump,DodgeDown,Barrier,Cars,Spent,MagnetCoin,Bought,Opened,MaxOpened,None}
-	const int Saved=(int)C.Move,Outside=(int)C.DodgeJump,N=(int)C.None+1;
-	const int Run=0,All=1,Eq=2,Le=3,Gt=4;//本次>=, 累计>=, 本次==, 本次<=, 本次>
-	const C No=C.None;//always 0
+	enum Counter{//计数器
+		Gold,Fly,Magnet,Accelerate,Invincible,Chest,//拣到的道具, in the order of pickType
+		Coin,Score,Jump,MoveLane0,MoveLane1,MoveLane2,DownLane0,DownLane1,DownLane2,//金币, 得分, 跳起, 换到/下蹲在左中右跑道: 以上 saved as totals
+		Move,Down,Power,Pickup,Kinds,MagnetStreak,AccelerateUsed,InvincibleUsed,//本次: 换道, 下蹲, 道具, 道具和金币, 道具种类, 连续磁铁, 使用加速, 使用无敌
+		Revive,DieTime,LaneTime,LaneScore,//复活, 第一次死亡的时间, 同一跑道的最长时间与得分
+		DodgeJump,DodgeDown,DodgeBarrier,DodgeCar,CoinSpent,MagnetCoin,ChestBought,ChestOpened,MostChestsOpened,//累计 kept elsewhere; 本次 = now minus the run's start
+		None//always 0
+	}
 
-	//拣到的道具, in the order of C's first six
-	static PropType[] pick={PropType.Gold,PropType.Fly,PropType.Magnet,PropType.Accelerate,PropType.Invincible,PropType.Baoxiang};
+	enum Compare{AtLeast,TotalAtLeast,Exactly,AtMost,MoreThan}//本次>=, 累计>=, 本次==, 本次<=, 本次>
 
-	//任务表, index = mission number: counter, target, comparison, counter that must be 0 in the run
-	static (C c,float n,int m,C z)[] task={
-		(C.Coin,500,Run,No),(C.Score,1000,Run,No),(C.Magnet,2,All,No),(C.Coin,200,Run,No),(C.Jump,20,Run,No),//0
-		(C.Accel,2,All,No),(C.Down,30,Run,No),(C.Spent,2000,All,No),(C.DodgeJump,20,Run,No),(C.Score,6000,Gt,No),//5
-		(C.Coin,2500,All,No),(C.Jump,30,Run,No),(C.Bought,1,All,No),(C.AccelUse,1,Run,No),(C.Magnet,5,All,No),//10
-		(C.Accel,2,Run,No),(C.MagnetCoin,40,All,No),(C.DieTime,10,Le,No),(C.Score,20000,Run,No),(C.Score,4000,Run,C.Coin),//15
-		(C.Coin,5000,All,No),(C.Coin,50000,All,No),(C.DodgeDown,40,All,No),(C.Magnet,5,All,No),(C.MagnetCoin,160,All,No),//20
-		(C.MagnetCoin,1600,All,No),(C.Magnet,2,Run,No),(C.Coin,400,Run,No),(C.Score,100000,All,No),(C.Invin,5,All,No),//25
-		(C.Magnet,3,Run,No),(C.Score,50000,Run,No),(C.Spent,4000,All,No),(C.Magnet,15,All,No),(C.Streak,2,Run,No),//30
-		(C.InvinUse,5,Run,No),(C.Opened,5,All,No),(C.Score,250000,Run,No),(C.Bought,3,All,No),(C.MagnetCoin,2400,All,No),//35
-		(C.Barrier,80,All,No),(C.Cars,80,All,No),(C.Spent,8000,All,No),(C.Invin,4,Run,No),(C.Invin,15,All,No),//40
-		(C.MaxOpened,8,All,No),(C.Coin,15000,All,No),(C.Score,120000,Run,No),(C.Score,500000,Run,No),(C.Bought,6,All,No),//45
-		(C.Coin,750,Run,No),(C.MagnetCoin,1200,All,No),(C.Move0,400,All,No),(C.Move1,400,All,No),(C.Move2,400,All,No),//50
-		(C.DodgeDown,30,Run,No),(C.Magnet,5,Run,No),(C.DieTime,5,Le,No),(C.Down0,400,All,No),(C.Down1,400,All,No),//55
-		(C.Down2,400,All,No),(C.Kinds,6,Run,No),(C.Coin,300,Eq,No),(C.Coin,500,Eq,No),(C.Coin,800,Eq,No),//60
-		(C.Coin,1000,Eq,No),(C.Jump,70,Run,No),(C.Magnet,5,Run,No),(C.Move,100,Run,No),(C.Revive,1,Run,No),//65
-		(C.LaneTime,20,Run,No),(C.Spent,9000,All,No),(C.Score,300000,Run,No),(C.LaneScore,25000,Run,No),(C.Score,5000000,All,No),//70
-		(C.Jump,300,All,No),(C.Score,120000,Run,C.Power),(C.Move,70,Run,No),(C.Bought,10,All,No),(C.Coin,20000,All,No),//75
-		(C.Score,25000,Run,C.Jump),(C.Magnet,20,All,No),(C.Score,140000,Run,C.Pick),(C.Jump,400,All,No),(C.Score,70000,Run,C.Jump),//80
-		(C.Bought,10,All,No)//85
+	//一条任务: 计数器, 目标, 比较 (本次>= unless given), and a counter that must stay 0 in the run
+	[System.Serializable]
+	class Task{
+		public Counter counter,without;
+		public float target;
+		public Compare compare;
+		public Task(Counter Count,float Target,Compare How=Compare.AtLeast,Counter Without=Counter.None){	counter=Count; target=Target; compare=How; without=Without;	}
+	}
+
+	//拣到的道具, in the order of Counter's first six
+	static PropType[] pickType={PropType.Gold,PropType.Fly,PropType.Magnet,PropType.Accelerate,PropType.Invincible,PropType.Baoxiang};
+	//saved totals: "Task"+name, in the order of Counter
+	static string[] savedName={"Gold","Fly","Magnet","Accel","Invin","Box","Coin","Score","Jump","Move0","Move1","Move2","Down0","Down1","Down2"};
+
+	//任务表, index = mission number
+	static Task[] task={
+		new Task(Counter.Coin,500),new Task(Counter.Score,1000),new Task(Counter.Magnet,2,Compare.TotalAtLeast),new Task(Counter.Coin,200),new Task(Counter.Jump,20),//0
+		new Task(Counter.Accelerate,2,Compare.TotalAtLeast),new Task(Counter.Down,30),new Task(Counter.CoinSpent,2000,Compare.TotalAtLeast),new Task(Counter.DodgeJump,20),//5
+		new Task(Counter.Score,6000,Compare.MoreThan),new Task(Counter.Coin,2500,Compare.TotalAtLeast),new Task(Counter.Jump,30),//9
+		new Task(Counter.ChestBought,1,Compare.TotalAtLeast),new Task(Counter.AccelerateUsed,1),new Task(Counter.Magnet,5,Compare.TotalAtLeast),//12
+		new Task(Counter.Accelerate,2),new Task(Counter.MagnetCoin,40,Compare.TotalAtLeast),new Task(Counter.DieTime,10,Compare.AtMost),new Task(Counter.Score,20000),//15
+		new Task(Counter.Score,4000,Compare.AtLeast,Counter.Coin),new Task(Counter.Coin,5000,Compare.TotalAtLeast),new Task(Counter.Coin,50000,Compare.TotalAtLeast),//19
+		new Task(Counter.DodgeDown,40,Compare.TotalAtLeast),new Task(Counter.Magnet,5,Compare.TotalAtLeast),new Task(Counter.MagnetCoin,160,Compare.TotalAtLeast),//22
+		new Task(Counter.MagnetCoin,1600,Compare.TotalAtLeast),new Task(Counter.Magnet,2),new Task(Counter.Coin,400),new Task(Counter.Score,100000,Compare.TotalAtLeast),//25
+		new Task(Counter.Invincible,5,Compare.TotalAtLeast),new Task(Counter.Magnet,3),new Task(Counter.Score,50000),new Task(Counter.CoinSpent,4000,Compare.TotalAtLeast),//29
+		new Task(Counter.Magnet,15,Compare.TotalAtLeast),new Task(Counter.MagnetStreak,2),new Task(Counter.InvincibleUsed,5),//33
+		new Task(Counter.ChestOpened,5,Compare.TotalAtLeast),new Task(Counter.Score,250000),new Task(Counter.ChestBought,3,Compare.TotalAtLeast),//36
+		new Task(Counter.MagnetCoin,2400,Compare.TotalAtLeast),new Task(Counter.DodgeBarrier,80,Compare.TotalAtLeast),new Task(Counter.DodgeCar,80,Compare.TotalAtLeast),//39
+		new Task(Counter.CoinSpent,8000,Compare.TotalAtLeast),new Task(Counter.Invincible,4),new Task(Counter.Invincible,15,Compare.TotalAtLeast),//42
+		new Task(Counter.MostChestsOpened,8,Compare.TotalAtLeast),new Task(Counter.Coin,15000,Compare.TotalAtLeast),new Task(Counter.Score,120000),//45
+		new Task(Counter.Score,500000),new Task(Counter.ChestBought,6,Compare.TotalAtLeast),new Task(Counter.Coin,750),new Task(Counter.MagnetCoin,1200,Compare.TotalAtLeast),//48
+		new Task(Counter.MoveLane0,400,Compare.TotalAtLeast),new Task(Counter.MoveLane1,400,Compare.TotalAtLeast),new Task(Counter.MoveLane2,400,Compare.TotalAtLeast),//52
+		new Task(Counter.DodgeDown,30),new Task(Counter.Magnet,5),new Task(Counter.DieTime,5,Compare.AtMost),new Task(Counter.DownLane0,400,Compare.TotalAtLeast),//55
+		new Task(Counter.DownLane1,400,Compare.TotalAtLeast),new Task(Counter.DownLane2,400,Compare.TotalAtLeast),new Task(Counter.Kinds,6),//59
+		new Task(Counter.Coin,300,Compare.Exactly),new Task(Counter.Coin,500,Compare.Exactly),new Task(Counter.Coin,800,Compare.Exactly),//62
+		new Task(Counter.Coin,1000,Compare.Exactly),new Task(Counter.Jump,70),new Task(Counter.Magnet,5),new Task(Counter.Move,100),new Task(Counter.Revive,1),//65
+		new Task(Counter.LaneTime,20),new Task(Counter.CoinSpent,9000,Compare.TotalAtLeast),new Task(Counter.Score,300000),new Task(Counter.LaneScore,25000),//70
+		new Task(Counter.Score,5000000,Compare.TotalAtLeast),new Task(Counter.Jump,300,Compare.TotalAtLeast),new Task(Counter.Score,120000,Compare.AtLeast,Counter.Power),//74
+		new Task(Counter.Move,70),new Task(Counter.ChestBought,10,Compare.TotalAtLeast),new Task(Counter.Coin,20000,Compare.TotalAtLeast),//77
+		new Task(Counter.Score,25000,Compare.AtLeast,Counter.Jump),new Task(Counter.Magnet,20,Compare.TotalAtLeast),//80
+		new Task(Counter.Score,140000,Compare.AtLeast,Counter.Pickup),new Task(Counter.Jump,400,Compare.TotalAtLeast),//82
+		new Task(Counter.Score,70000,Compare.AtLeast,Counter.Jump),new Task(Counter.ChestBought,10,Compare.TotalAtLeast)//84
 	};
 
-	float[] run=new float[N],all=new float[N],start=new float[N];
+	float[] run=new float[(int)Counter.None+1],all=new float[(int)Counter.None+1],start=new float[(int)Counter.None+1];
 	int state;//上一帧的 GameState
 	bool accelerate,invincible;
 	int lane=-1;
@@ -54,13 +75,13 @@ public class CheckTask : MonoBehaviour {
 	int streak;//连续磁铁
 
 	void Awake(){
-		run[(int)C.DieTime]=1e9f;//未死
-		gameMain.AddGoldEvent+=()=>run[(int)C.Coin]++;
+		run[(int)Counter.DieTime]=1e9f;//未死
+		gameMain.AddGoldEvent+=AddGold_Event;
 		gameMain.GameEnd_Event+=GameEnd;
-		playerControl.JumperEvent+=()=>run[(int)C.Jump]++;
-		playerControl.DownEvent+=()=>run[(int)C.Down0+playerControl.toIndext]++;
-		playerControl.ControlEvent+=Control;
-		propCenter.AddPropEvent+=AddProp;
+		playerControl.JumperEvent+=Jumper_Event;
+		playerControl.DownEvent+=Down_Event;
+		playerControl.ControlEvent+=Control_Event;
+		propCenter.AddPropEvent+=AddProp_Event;
 	}
 
 	void Update(){
@@ -70,15 +91,15 @@ public class CheckTask : MonoBehaviour {
 			start=(float[])all.Clone();
 		}
 		if (State==GameState.ING&&state==GameState.FAIL) {//复活
-			run[(int)C.Revive]++;
+			run[(int)Counter.Revive]++;
 		}
-		if (State==GameState.FAIL&&state!=State&&run[(int)C.Revive]==0) {//第一次死亡
-			run[(int)C.DieTime]=gameMain.gameTime;
+		if (State==GameState.FAIL&&state!=State&&run[(int)Counter.Revive]==0) {//第一次死亡
+			run[(int)Counter.DieTime]=gameMain.gameTime;
 		}
 		state=State;
 
-		if (gameMain.isAccelerate&&!accelerate) run[(int)C.AccelUse]++;
-		if (gameMain.isInvincible&&!invincible) run[(int)C.InvinUse]++;
+		if (gameMain.isAccelerate&&!accelerate) run[(int)Counter.AccelerateUsed]++;
+		if (gameMain.isInvincible&&!invincible) run[(int)Counter.InvincibleUsed]++;
 		accelerate=gameMain.isAccelerate;
 		invincible=gameMain.isInvincible;
 
@@ -89,8 +110,8 @@ public class CheckTask : MonoBehaviour {
 				laneScore=gameMain.score;
 			}
 			laneTime+=Time.deltaTime;
-			run[(int)C.LaneTime]=System.Math.Max(run[(int)C.LaneTime],laneTime);
-			run[(int)C.LaneScore]=System.Math.Max(run[(int)C.LaneScore],gameMain.score-laneScore);
+			run[(int)Counter.LaneTime]=System.Math.Max(run[(int)Counter.LaneTime],laneTime);
+			run[(int)Counter.LaneScore]=System.Math.Max(run[(int)Counter.LaneScore],gameMain.score-laneScore);
 		}
 
 		if (PlayerPrefs.GetInt("PayChest")==1) {//商店买了宝箱
@@ -99,65 +120,76 @@ public class CheckTask : MonoBehaviour {
 		}
 	}
 
-	void Control(Control_Direction Direction){//换道, counted by the lane it leads to
-		int to=playerControl.toIndext+(Direction==Control_Direction.Left?-1:1);
-		if (GameMain.GameState==GameState.ING&&to>=0&&to<=2) {
-			run[(int)C.Move0+to]++;
+	void AddGold_Event(){	run[(int)Counter.Coin]++;	}
+	void Jumper_Event(){	run[(int)Counter.Jump]++;	}
+	void Down_Event(){	run[(int)Counter.DownLane0+playerControl.toIndext]++;	}
+
+	void Control_Event(Control_Direction Direction){//换道, counted by the lane it leads to
+		int toLane=playerControl.toIndext+(Direction==Control_Direction.Left?-1:1);
+		if (GameMain.GameState==GameState.ING&&toLane>=0&&toLane<=2) {
+			run[(int)Counter.MoveLane0+toLane]++;
 		}
 	}
 
-	void AddProp(PropType State){
-		int i=System.Array.IndexOf(pick,State);
+	void AddProp_Event(PropType State){
+		int i=System.Array.IndexOf(pickType,State);
 		if (i<0) {
 			return;//障碍
 		}
 		run[i]++;
 		if (State==PropType.Magnet) {
-			run[(int)C.Streak]=System.Math.Max(run[(int)C.Streak],++streak);
+			streak++;
+			run[(int)Counter.MagnetStreak]=System.Math.Max(run[(int)Counter.MagnetStreak],streak);
 		}else if (State!=PropType.Gold) {
 			streak=0;
 		}
 	}
 
-	float Sum(C From,int Count){
-		float s=0;
-		for (int i=0; i<Count; i++) {
-			s+=run[(int)From+i];
-		}
-		return s;
-	}
-
-	int Dodge(PropType Type){
-		return removeProp.GetRemoveNumber(Type);
-	}
-
 	void Fill(){
-		run[(int)C.Score]=gameMain.score;
-		run[(int)C.Move]=Sum(C.Move0,3);
-		run[(int)C.Down]=Sum(C.Down0,3);
-		run[(int)C.Power]=Sum(C.Fly,5);
-		run[(int)C.Pick]=run[(int)C.Power]+run[(int)C.Coin];
-		run[(int)C.Kinds]=0;
-		for (int i=0; i<pick.Length; i++) {
-			if (run[i]>0) run[(int)C.Kinds]++;
+		run[(int)Counter.Score]=gameMain.score;
+		run[(int)Counter.Move]=run[(int)Counter.MoveLane0]+run[(int)Counter.MoveLane1]+run[(int)Counter.MoveLane2];
+		run[(int)Counter.Down]=run[(int)Counter.DownLane0]+run[(int)Counter.DownLane1]+run[(int)Counter.DownLane2];
+		run[(int)Counter.Power]=run[(int)Counter.Fly]+run[(int)Counter.Magnet]+run[(int)Counter.Accelerate]+run[(int)Counter.Invincible]+run[(int)Counter.Chest];
+		run[(int)Counter.Pickup]=run[(int)Counter.Power]+run[(int)Counter.Coin];
+		run[(int)Counter.Kinds]=0;
+		for (int i=0; i<pickType.Length; i++) {
+			if (run[i]>0) run[(int)Counter.Kinds]++;
 		}
-		float[] o={Dodge(PropType.Jump),Dodge(PropType.Down),Dodge(PropType.Jump)+Dodge(PropType.Down),
-			Dodge(PropType.Car)+Dodge(PropType.Cart),-gameMain.allPayGold,gameMain.allMagnetAddGold,
-			PlayerPrefs.GetInt("TaskBought"),PlayerPrefs.GetInt("OpenChest"),PlayerPrefs.GetInt("MaxOpenChest")};
-		o.CopyTo(all,Outside);
-		for (int i=0; i<N; i++) {
-			if (i<Saved) {
-				all[i]=PlayerPrefs.GetInt("Task"+(C)i)+run[i];
-			}else if (i>=Outside) {
-				run[i]=all[i]-start[i];
-			}
+		for (int i=0; i<savedName.Length; i++) {
+			all[i]=PlayerPrefs.GetInt("Task"+savedName[i])+run[i];
+		}
+		all[(int)Counter.DodgeJump]=removeProp.GetRemoveNumber(PropType.Jump);
+		all[(int)Counter.DodgeDown]=removeProp.GetRemoveNumber(PropType.Down);
+		all[(int)Counter.DodgeBarrier]=all[(int)Counter.DodgeJump]+all[(int)Counter.DodgeDown];
+		all[(int)Counter.DodgeCar]=removeProp.GetRemoveNumber(PropType.Car)+removeProp.GetRemoveNumber(PropType.Cart);
+		all[(int)Counter.CoinSpent]=-gameMain.allPayGold;
+		all[(int)Counter.MagnetCoin]=gameMain.allMagnetAddGold;
+		all[(int)Counter.ChestBought]=PlayerPrefs.GetInt("TaskBought");
+		all[(int)Counter.ChestOpened]=PlayerPrefs.GetInt("OpenChest");
+		all[(int)Counter.MostChestsOpened]=PlayerPrefs.GetInt("MaxOpenChest");
+		for (int i=(int)Counter.DodgeJump; i<run.Length; i++) {
+			run[i]=all[i]-start[i];
 		}
 	}
 
 	void GameEnd(){//本次计数加入累计
 		Fill();
-		for (int i=0; i<Saved; i++) {
-			PlayerPrefs.SetInt("Task"+(C)i,(int)all[i]);
+		for (int i=0; i<savedName.Length; i++) {
+			PlayerPrefs.SetInt("Task"+savedName[i],(int)all[i]);
+		}
+	}
+
+	bool Met(Task Row){
+		float count=Row.compare==Compare.TotalAtLeast?all[(int)Row.counter]:run[(int)Row.counter];
+		switch(Row.compare){
+		case Compare.Exactly:
+			return count==Row.target;
+		case Compare.AtMost:
+			return count<=Row.target;
+		case Compare.MoreThan:
+			return count>Row.target;
+		default://本次或累计>=
+			return count>=Row.target;
 		}
 	}
 
@@ -165,10 +197,7 @@ public class CheckTask : MonoBehaviour {
 		Fill();
 		List<int> Done=new List<int>();
 		for (int i=0; i<task.Length; i++) {
-			var t=task[i];
-			float v=t.m==All?all[(int)t.c]:run[(int)t.c];
-			bool ok=t.m==Eq?v==t.n:t.m==Le?v<=t.n:t.m==Gt?v>t.n:v>=t.n;
-			if (ok&&run[(int)t.z]==0) {
+			if (Met(task[i])&&run[(int)task[i].without]==0) {
 				Done.Add(i);
 			}
 		}

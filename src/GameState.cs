@@ -1,2 +1,10 @@
-// GameMain.GameState 的值：1游戏中；2死亡了
-public static class GameState { public const int ING = 1; public const int FAIL = 2; }
+/// <summary>
+/// GameMain.GameState 的值.
+/// </summary>
+public static class GameState {
+
+	public const int ING = 1;//游戏中
+
+	public const int FAIL = 2;//死亡了
+
+}

@@ -13,7 +13,8 @@ public class ChestReward {
 }
 
 /// <summary>
-/// Chest panel: opens the chests left one by one, or grants the prize wheel's award.
+/// Chest panel: opens the chests left one by one, or grants the prize wheel's award, showing each
+/// reward; the click after the last one closes the panel.
 /// </summary>
 public class Panel_Chest : MonoBehaviour {
 
@@ -31,6 +32,7 @@ public class Panel_Chest : MonoBehaviour {
 		chestCount=Count;
 		openCount=0;
 		label_Count.text=string.Empty+chestCount;
+		label_Reward.text=string.Empty;
 	}
 
 	public void ButtonOpenChest(){
@@ -39,7 +41,6 @@ public class Panel_Chest : MonoBehaviour {
 		if (indicator.isJquery) {//转盘奖励
 			GetReward(rewards[indicator.award_orderNum]);
 			indicator.isJquery=false;
-			guiCamera.OpenChestEnd();
 		}else if (chestCount>0) {
 			chestCount-=1;
 			GetReward(rewards[Random.Range(0,rewards.Length)]);
@@ -48,9 +49,8 @@ public class Panel_Chest : MonoBehaviour {
 			if (openCount>PlayerPrefs.GetInt("MaxOpenChest")) {
 				PlayerPrefs.SetInt("MaxOpenChest",openCount);
 			}
-			if (chestCount==0) {
-				guiCamera.OpenChestEnd();
-			}
+		}else{//看过最后的奖励
+			guiCamera.OpenChestEnd();
 		}
 	}
 
