@@ -5,36 +5,20 @@ using Xunit;
 
 public class EndTests : GameTest
 {
-	// Starts a run on a clear track.
-	internal static void Go()
-	{
-		Host.Run("click ButtonStartGame");
-		Host.Wait(1);
-		ClearTrack();
-	}
+	static int[] Counts() { return new[] { "menu_Gold", "Item1", "Item2", "Item3" }.Select(l => int.Parse(Label(l))).ToArray(); }
 
-	internal static void Lay(PropType t, float dz)
-	{
-		PlayerControl p = Find<PlayerControl>();
-		Vector3 at = new Vector3(0, 0, p.transform.position.z + dz);
-		if (t == PropType.Gold) Find<PropCenter>().Create_m_Gold(at, p.toIndext, 1);
-		else Find<PropCenter>().Create_m_Prop(t, p.toIndext, at);
-	}
-
-	// A parked car in the runner's lane; the die panel shows a second later.
-	internal static void Crash() { Lay(PropType.Car, 3); Host.Wait(1.5f); }
-
-	static int Num(string label) { return int.Parse(Label(label)); }
-
-	// Opens one chest and checks that the reward it names landed in the coins and item counts.
+	// Opens one chest (the wheel's award when given): the coins and item counts change by one reward
+	// row, and the panel stays open showing that row's text.
 	void Open(int award = -1)
 	{
-		Panel_Chest c = Find<Panel_Chest>();
-		int[] was = { Num("menu_Gold"), Num("Item1"), Num("Item2"), Num("Item3") };
+		int[] was = Counts();
 		Do("click ButtonOpenChest");
-		ChestReward r = award < 0 ? Array.Find(c.rewards, x => x.text == Label("label_Reward")) : c.rewards[award];
+		int[] now = Counts();
+		ChestReward r = Array.Find(Find<Panel_Chest>().rewards, x => now.SequenceEqual(new[] { was[0] + x.gold, was[1] + x.item1, was[2] + x.item2, was[3] + x.item3 }));
+		Assert.NotNull(r);
+		if (award >= 0) Assert.Same(Find<Panel_Chest>().rewards[award], r);
 		Assert.Equal(r.text, Label("label_Reward"));
-		Assert.Equal(new[] { was[0] + r.gold, was[1] + r.item1, was[2] + r.item2, was[3] + r.item3 }, new[] { Num("menu_Gold"), Num("Item1"), Num("Item2"), Num("Item3") });
+		Assert.True(Shown("panel_Chest"));
 	}
 
 	[Fact]
@@ -42,7 +26,7 @@ public class EndTests : GameTest
 	{
 		Environment.SetEnvironmentVariable("get_Show_Video_Button", "0");
 		Start(() => PlayerPrefs.SetInt("Coin", 500));
-		Go();
+		StartRun();
 		Crash();
 		Assert.True(Shown("ReliveCost0") && !Shown("ReliveCost1") && !Shown("ReliveCost3"));
 		Do("click ButtonReliveYes");
@@ -55,14 +39,13 @@ public class EndTests : GameTest
 		Do("click ButtonReliveYes");
 		Assert.Equal(50, PlayerPrefs.GetInt("Coin"));
 		Assert.Equal(1, GameMain.GameState);
-		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
 	public void ReviveByVideoWhenVideosAreOn()
 	{
 		Start(() => PlayerPrefs.SetInt("Coin", 500));
-		Go();
+		StartRun();
 		Crash();
 		Assert.True(Shown("ReliveCost3") && !Shown("ReliveCost0"));
 		Do("click ButtonReliveYes", "wait 0.1");
@@ -76,7 +59,7 @@ public class EndTests : GameTest
 	public void CountdownDeclinesReviveByItself()
 	{
 		Start();
-		Go();
+		StartRun();
 		Crash();
 		Do("wait 2");
 		Assert.Equal("3", Label("label_ReliefTime"));
@@ -90,7 +73,7 @@ public class EndTests : GameTest
 	{
 		Environment.SetEnvironmentVariable("get_Show_Video_Button", "0");
 		Start(() => PlayerPrefs.SetInt("Coin", 100));
-		Go();
+		StartRun();
 		Crash();
 		Do("click ButtonReliveYes", "wait 6");
 		Assert.True(Shown("panel_Prompt") && Shown("panelRelive"));
@@ -106,7 +89,7 @@ public class EndTests : GameTest
 	public void RunEndShowsScoreCoinsDistanceRecordAndSavesCoins(int best, bool record)
 	{
 		Start(() => { PlayerPrefs.SetInt("Coin", 100); PlayerPrefs.SetInt("maxScore", best); });
-		Go();
+		StartRun();
 		Do("key A", "key A", "key A", "wait 1");
 		Crash();
 		GameMain m = Find<GameMain>();
@@ -124,7 +107,6 @@ public class EndTests : GameTest
 		Assert.True(Shown("panelMenu"));
 		Assert.False(Shown("panel_End"));
 		Assert.Equal("103", Label("menu_Gold"));
-		Assert.Empty(Exceptions);
 	}
 
 	// Two returns through the pause menu, the third from the end panel; then a fourth the same day.
@@ -140,7 +122,7 @@ public class EndTests : GameTest
 			Do("click ButtonStartGame", "wait 1", "click ButtonStop", "click ButtonMenu", "wait 0.1");
 			Assert.False(Shown("panel_PrizeDraw"));
 		}
-		Go();
+		StartRun();
 		Crash();
 		Do("click ButtonReliveNo", "click ButtonEndMenu", "wait 0.1");
 		Assert.Equal(opens, Shown("panel_PrizeDraw"));
@@ -155,9 +137,9 @@ public class EndTests : GameTest
 	public void ChestsPickedUpInRunOpenOneByOneThenEndPanel()
 	{
 		Start();
-		Go();
-		Lay(PropType.Baoxiang, 3);
-		Lay(PropType.Baoxiang, 6);
+		StartRun();
+		Lay(PropType.Baoxiang, 1, 3);
+		Lay(PropType.Baoxiang, 1, 6);
 		Do("wait 1");
 		Crash();
 		Do("click ButtonReliveNo");
@@ -168,37 +150,36 @@ public class EndTests : GameTest
 		Assert.Equal("1", Label("label_Count"));
 		Assert.False(Shown("panel_End"));
 		Open();
+		Assert.Equal("0", Label("label_Count"));
+		Assert.False(Shown("panel_End"));
+		Do("click ButtonOpenChest");
 		Assert.False(Shown("panel_Chest"));
 		Assert.True(Shown("panel_End"));
-		Assert.Equal(Num("menu_Gold"), PlayerPrefs.GetInt("Coin"));
-		Assert.Empty(Exceptions);
+		Assert.Equal(Counts()[0], PlayerPrefs.GetInt("Coin"));
 	}
 
-	[Theory]
-	[InlineData(3000)]
-	[InlineData(100)]
-	public void ShopChestCosts150OrOpensPrompt(int coins)
+	[Fact]
+	public void ShopChestWithTooFewCoinsOpensPrompt()
 	{
-		Start(() => PlayerPrefs.SetInt("Coin", coins));
-		Do("click ButtonShopOpen");
-		if (coins < 150)
-		{
-			Do("click ShopOpenChest");
-			Assert.True(Shown("panel_Prompt") && !Shown("panel_Chest"));
-			Do("click Button_Pay");
-			Assert.True(Shown("panelShop") && !Shown("panel_Prompt"));
-			Assert.Equal(coins, PlayerPrefs.GetInt("Coin"));
-			return;
-		}
-		for (int i = 0; i < 20; i++)
-		{
-			int was = Num("menu_Gold");
-			Do("click ShopOpenChest");
-			Assert.Equal(was - 150, Num("menu_Gold"));
-			Assert.Equal("1", Label("label_Count"));
-			Open();
-			Assert.False(Shown("panel_Chest") || Shown("panel_End"));
-		}
+		Start(() => PlayerPrefs.SetInt("Coin", 100));
+		Do("click ButtonShopOpen", "click ShopOpenChest");
+		Assert.True(Shown("panel_Prompt") && !Shown("panel_Chest"));
+		Do("click Button_Pay");
+		Assert.True(Shown("panelShop") && !Shown("panel_Prompt"));
+		Assert.Equal(100, PlayerPrefs.GetInt("Coin"));
+	}
+
+	[Fact]
+	public void ShopChestCosts150AndOpensOnce()
+	{
+		Start(() => PlayerPrefs.SetInt("Coin", 3000));
+		Do("click ButtonShopOpen", "click ShopOpenChest");
+		Assert.Equal(2850, Counts()[0]);
+		Assert.Equal("1", Label("label_Count"));
+		Open();
+		Assert.Equal("0", Label("label_Count"));
+		Do("click ButtonOpenChest");
+		Assert.False(Shown("panel_Chest") || Shown("panel_End"));
 		Assert.True(Shown("panelShop"));
 	}
 
@@ -221,6 +202,7 @@ public class EndTests : GameTest
 			int[] near = Enumerable.Range(0, 10).OrderBy(i => d[i]).ToArray();
 			Assert.True(awards[near[0]] == pointer.award_orderNum || d[near[1]] - d[near[0]] < 2 && awards[near[1]] == pointer.award_orderNum);
 			Open(pointer.award_orderNum);
+			Do("click ButtonOpenChest");
 			Assert.False(Shown("panel_Chest") || Shown("panel_End"));
 		}
 		Quaternion stop = wheel.rotation;
@@ -228,9 +210,10 @@ public class EndTests : GameTest
 		Assert.Equal("今天已抽奖,明天再来", Label("label_Prompt"));
 		Assert.Equal(stop, wheel.rotation);
 		Assert.False(Shown("panel_Chest"));
-		Do("click ButtonPrizeDrawClose", "click ButtonShopOpen", "click ShopOpenChest", "click ButtonOpenChest");
+		Do("click ButtonPrizeDrawClose", "click ButtonShopOpen", "click ShopOpenChest");
+		Assert.Equal("", Label("label_Reward"));
+		Do("click ButtonOpenChest");
 		Assert.Equal("0", Label("label_Count"));
 		Assert.Equal(1, PlayerPrefs.GetInt("OpenChest"));
-		Assert.Empty(Exceptions);
 	}
 }

@@ -6,20 +6,25 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Starts the game as the example does, one test at a time: statics and PlayerPrefs are reset first.
+// A script exception logged during the test fails it.
 public abstract class GameTest : IDisposable
 {
-	protected readonly List<string> Exceptions = new List<string>();
+	readonly List<string> exceptions = new List<string>();
 
 	protected GameTest()
 	{
 		Application.logMessageReceived += Log;
-		foreach (string v in new[] { "get_Show_Video_Button", "get_Show_Cm_Button", "get_Show_Hb_Button", "show_Inter_Video_Ad", "show_Cm_Dialog", "get_NoTest", "get_NoTest_BL" })
+		foreach (string v in new[] { "get_Show_Video_Button", "get_Show_Cm_Button", "get_Show_Hb_Button", "get_NoTest" })
 			Environment.SetEnvironmentVariable(v, null);
 		UnityEngine.Random.InitState(1);
 	}
 
-	void Log(string text, string stack, LogType type) { if (type == LogType.Exception) Exceptions.Add(text + stack); }
-	public virtual void Dispose() { Application.logMessageReceived -= Log; }
+	void Log(string text, string stack, LogType type) { if (type == LogType.Exception) exceptions.Add(text + stack); }
+	public virtual void Dispose()
+	{
+		Application.logMessageReceived -= Log;
+		Assert.Empty(exceptions);
+	}
 
 	// Starts the program; prefs are set before the scene loads, as a saved file would give them.
 	protected void Start(Action prefs = null)
@@ -29,14 +34,35 @@ public abstract class GameTest : IDisposable
 		Host.Start(null, prefs);
 	}
 
+	protected static PlayerControl Runner { get { return Find<PlayerControl>(); } }
+	protected static PropCenter Track { get { return Find<PropCenter>(); } }
+
 	// Keeps the runner clear: no more rows or coin lines come, and those already laid are taken away.
-	internal static void ClearTrack()
+	protected static void ClearTrack()
 	{
-		PropCenter c = Find<PropCenter>();
-		c.farCarPoint.z += 1e5f;
-		c.farGoldPoint.z += 1e5f;
+		Track.farCarPoint.z += 1e5f;
+		Track.farGoldPoint.z += 1e5f;
 		foreach (GameObject g in Engine.Objects) { Prop p = g.GetComponent<Prop>(); if (p != null && p.isUse) p.SetUse(false); }
 	}
+
+	// Starts a run from the menu on a clear track.
+	protected static void StartRun()
+	{
+		Host.Run("click ButtonStartGame");
+		Host.Wait(1);
+		ClearTrack();
+	}
+
+	// Lays a prop, or a coin, in a lane ahead of the runner.
+	protected static void Lay(PropType type, int lane, float ahead)
+	{
+		Vector3 at = new Vector3(0, 0, Runner.transform.position.z + ahead);
+		if (type == PropType.Gold) Track.Create_m_Gold(at, lane, 1);
+		else Track.Create_m_Prop(type, lane, at);
+	}
+
+	// A parked car in the runner's lane; the die panel shows a second later.
+	protected static void Crash() { Lay(PropType.Car, Runner.toIndext, 3); Host.Wait(1.5f); }
 
 	protected void Do(params string[] commands)
 	{

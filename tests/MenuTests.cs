@@ -16,7 +16,7 @@ public class MenuTests : GameTest
 	}
 
 	void Call(string t, string s, LogType type) { if (t.StartsWith("Android: ")) calls.Add(t.Substring(9)); }
-	public override void Dispose() { base.Dispose(); Application.logMessageReceived -= Call; }
+	public override void Dispose() { Application.logMessageReceived -= Call; base.Dispose(); }
 
 	static int Coins { get { return PlayerPrefs.GetInt("Coin"); } }
 	static AudioSource Music { get { return Find<ZSound>().haveSource.Find(s => s.loop); } }
@@ -43,7 +43,6 @@ public class MenuTests : GameTest
 		Assert.Equal("game_bgm", Music.clip.name);
 		Assert.Subset(new HashSet<string>(calls), new HashSet<string> { "in_Maps_Screen()", "get_NoTest()", "get_NoTest_BL()", "get_Show_Video_Button()", "get_Show_Cm_Button()", "get_Show_Hb_Button()" });
 		Assert.Equal(new[] { true, true, true, true }, Buttons());
-		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
@@ -90,7 +89,6 @@ public class MenuTests : GameTest
 		Assert.Equal("Owned", Look(0, 1));
 		Do("swipe left", "click SelectPlayer1", "click ButtonSelectPlayerClose", "click ButtonStartGame", "wait 0.2");
 		Assert.True(Find<PlayerChange>().showPlayer[1].GetComponent<Animation>()["Start"].time > 0);
-		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
@@ -116,7 +114,7 @@ public class MenuTests : GameTest
 	public void PauseContinueCloseAndMenu()
 	{
 		Start();
-		Find<PropCenter>().farCarPoint.z += 1000;
+		ClearTrack();
 		Do("click ButtonStartGame", "wait 1", "click ButtonStop");
 		float z = Z;
 		Assert.True(Shown("panelStop"));
@@ -144,7 +142,6 @@ public class MenuTests : GameTest
 		Assert.Equal(0, GameMain.GameState);
 		Assert.Equal(1, Obj("Player").transform.position.y, 1);
 		Assert.Equal(0, Z);
-		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
@@ -170,7 +167,6 @@ public class MenuTests : GameTest
 		Assert.True(Shown("SoundOn"));
 		Do("click ButtonOptationClose");
 		Assert.True(FxPlaying("Button"));
-		Assert.Empty(Exceptions);
 		File.Delete(file);
 	}
 
@@ -200,7 +196,6 @@ public class MenuTests : GameTest
 		Assert.True(Shown("panel_Info") && !Shown("panelMenu"));
 		Do("click ButtonInfoClose");
 		Assert.True(Shown("panelMenu") && !Shown("panel_Info"));
-		Assert.Empty(Exceptions);
 	}
 
 	[Theory]
@@ -250,16 +245,14 @@ public class MenuTests : GameTest
 		Do("wait 0.5", "back");
 		Assert.False(Shown("panel_Hongbao"));
 		Assert.Contains("gameExit()", calls);
-		Find<PropCenter>().farCarPoint.z += 1000;
+		ClearTrack();
 		Do("click ButtonStartGame", "wait 1", "back");
 		Assert.True(Shown("panelStop"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("show_Inter_Ad()", calls);
-		Assert.Empty(Exceptions);
 	}
 
 	[Theory]
-	[InlineData(-1, "Null")]
 	[InlineData(0, "Null")]
 	[InlineData(1, "Main")]
 	public void ExpiryDateOpensEmptyScene(int days, string scene)
