@@ -504,8 +504,8 @@ public class GUICamera : MonoBehaviour
 			panel_End.SetActive(true);
 			EndShow();	
 			gameMain.GameEnd();
-			PercentOpenDialog();//开启对话框
 			if (!GlobelValue.Unity_Editor) {
+				PercentOpenDialog();//开启对话框
 				service.CallShowAds ();
 				service.CallCheckAgain();
 			}

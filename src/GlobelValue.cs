@@ -48,9 +48,9 @@ public class GlobelValue : MonoBehaviour
         {
             try
             {
-                // Parse follows the current culture and ToString writes in it, so a change of
-                // device locale can make this fail; the catch then leaves the field unchanged.
-                LastZhuanpanAutoOpenDate = System.DateTime.Parse(LastDate);
+                // Written and read in the invariant culture, so a change of device locale reads the
+                // same date; the catch leaves the field unchanged.
+                LastZhuanpanAutoOpenDate = System.DateTime.Parse(LastDate, System.Globalization.CultureInfo.InvariantCulture);
                 Debug.Log("读取上次自动开启转盘时间：" + LastZhuanpanAutoOpenDate);
             }
             catch (System.Exception)
@@ -65,7 +65,7 @@ public class GlobelValue : MonoBehaviour
     public static void RefreshLastZhuanpanAutoOpenDate()
     {
         Debug.Log("保存自动开启转盘时间：" + LastZhuanpanAutoOpenDate);
-        PlayerPrefs.SetString("LastZhuanpanAutoOpenDate", LastZhuanpanAutoOpenDate.ToString());
+        PlayerPrefs.SetString("LastZhuanpanAutoOpenDate", LastZhuanpanAutoOpenDate.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public static System.DateTime LastChoujiangTime;//最后一次抽奖的日期
@@ -85,7 +85,7 @@ public class GlobelValue : MonoBehaviour
         {
             try
             {
-                LastChoujiangTime = System.DateTime.Parse(LastDate);
+                LastChoujiangTime = System.DateTime.Parse(LastDate, System.Globalization.CultureInfo.InvariantCulture);
                 Debug.Log("读取上次抽奖时间：" + LastChoujiangTime);
             }
             catch (System.Exception)
@@ -100,7 +100,7 @@ public class GlobelValue : MonoBehaviour
     public static void RefreshLastChoujiangTime()
     {
         Debug.Log("保存抽奖时间：" + LastChoujiangTime);
-        PlayerPrefs.SetString("LastChoujiangTime", LastChoujiangTime.ToString());
+        PlayerPrefs.SetString("LastChoujiangTime", LastChoujiangTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     /// <summary>

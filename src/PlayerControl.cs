@@ -65,6 +65,8 @@ public class PlayerControl : MonoBehaviour {
 
     string animName;
 
+    bool isGoBack;//教程死亡后正在返回
+
     void Start()
     {
         // The cap is fixed here at twice the starting value. A later SetStartSpeed scale does not
@@ -95,7 +97,11 @@ public class PlayerControl : MonoBehaviour {
 
         if (GlobelValue.TheRecordNumber[0] == 0 && isDie)
         {
-            StartCoroutine(ReturnTothisTutStart());
+            if (!isGoBack)
+            {
+                isGoBack = true;
+                StartCoroutine(ReturnTothisTutStart());
+            }
         }
         else
         {
@@ -279,7 +285,7 @@ public class PlayerControl : MonoBehaviour {
                 JumperEvent();
             }
             moveVelocity.y = jumpVelocity;
-            int index = UnityEngine.Random.Range(0, 1);
+            int index = UnityEngine.Random.Range(0, 2);
             PlayAni("Up_" + index);
         }
     }
@@ -520,9 +526,10 @@ public class PlayerControl : MonoBehaviour {
 
         }
         AnimGoBack();
-        gameObject.transform.localPosition = Vector3.Lerp(gameObject.transform.localPosition, thisTutStartPos, maxSpeed * 0.2f * Time.deltaTime);
+        gameObject.transform.localPosition = thisTutStartPos;
 
         isDie = false;
+        isGoBack = false;
     }
 
     /// <summary>

@@ -49,10 +49,10 @@ public class Prop : MonoBehaviour
     {
         if (Baoxiang != null || Magent != null || Invincible != null || Accelerate != null)
         {
-            Baoxiang.SetActive(false);
-            Magent.SetActive(false);
-            Invincible.SetActive(false);
-            Accelerate.SetActive(false);
+            if (Baoxiang != null) { Baoxiang.SetActive(false); }
+            if (Magent != null) { Magent.SetActive(false); }
+            if (Invincible != null) { Invincible.SetActive(false); }
+            if (Accelerate != null) { Accelerate.SetActive(false); }
         }
 
 

@@ -36,9 +36,6 @@ public class PropCenter : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		GlobelValue.TheRecordNumber[0] = 1;
-		PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobelValue.TheRecordNumber);
-		
 		GlobelValue.TheRecordNumber = PlayerPrefsExtend.GetIntArray("TheRecordNumber",0,10);
 		
 		farCarPoint = new Vector3(player.transform.position.x, 0, player.transform.position.z) + new Vector3(0, 0, 50);
@@ -293,7 +290,7 @@ public class PropCenter : MonoBehaviour {
 			}
 		}
 		
-		return hit;
+		return new RaycastHit();
 	}
 	
 	//按照概率获取对应类型随机一个

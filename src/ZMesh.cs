@@ -77,13 +77,15 @@ public class ZMesh : MonoBehaviour {
 
 		}
 
-		// Reading meshFilter.mesh at play time hands back a per-object copy of a shared mesh.
+		// Reading meshFilter.mesh at play time hands back a per-object copy of a shared mesh, or a
+		// new empty one where none is set.
 		if (mesh == null && meshFilter.mesh != null) {
 			mesh = meshFilter.mesh;
 
 		}
 
-		if (mesh == null) {
+		// A mesh whose triangles were never set gets the base quad too.
+		if (mesh == null || triangles.Length == 0) {
 
 			print ("mesh==null");
 
@@ -152,8 +154,11 @@ public class ZMesh : MonoBehaviour {
 	[ContextMenu("UpdateMesh")]
 	void UpdateMesh(){
 
-		// A new Mesh on each call, so in editor mode a mesh is allocated every frame.
-		mesh = new Mesh ();
+		// The mesh is cleared and refilled, not made anew, so editor mode allocates none a frame.
+		if (mesh == null) {
+			mesh = new Mesh ();
+		}
+		mesh.Clear ();
 
 		UpdateVertices ();
 

@@ -77,8 +77,15 @@ public class ZSound : MonoBehaviour {
 		GetSourceState (StateType);
 
 		// A source is taken even when the clip is muted or missing, so it is left holding this
-		// loop flag.
-		AudioSource audioSource = GetAudioSource ();
+		// loop flag. A looping sound takes the looping source already there, so one background
+		// track plays at a time.
+		AudioSource audioSource = IsLoop ? haveSource.Find (s => s.loop) : null;
+
+		if (audioSource == null) {
+
+			audioSource = GetAudioSource ();
+
+		}
 
 		audioSource.loop = IsLoop;
 
@@ -150,9 +157,9 @@ public class ZSound : MonoBehaviour {
 
 		for (int i = 0; i < haveSource.Count; i++) {
 
-			// Looping sources are kept for background music; any non-looping source is reused even
-			// if it is still playing, which cuts off its sound.
-			if(!haveSource[i].loop){
+			// Looping sources are kept for background music; a non-looping source is reused once it
+			// has stopped playing.
+			if(!haveSource[i].loop&&!haveSource[i].isPlaying){
 
 				return haveSource[i];
 
@@ -203,7 +210,7 @@ public class ZSound : MonoBehaviour {
 		}
 
 		// Turning either switch off stops every playing source, music and effects alike; turning
-		// one on restarts only looping sources.
+		// one on restarts only looping sources, and only while background sound is on.
 		switch (SourceState) {
 
 			case 0:
@@ -278,8 +285,7 @@ public class ZSound : MonoBehaviour {
 
 		for (int i = 0; i < haveSource.Count; i++) {
 
-			// Throws if any pooled source has no clip assigned.
-			if(haveSource[i].clip.name==Name){
+			if(haveSource[i].clip!=null&&haveSource[i].clip.name==Name){
 
 				haveSource[i].Stop();
 				
@@ -297,8 +303,9 @@ public class ZSound : MonoBehaviour {
 
 		for (int i = 0; i < haveSource.Count; i++) {
 
-			// Only looping sources are restarted, so one-shot effects are never replayed.
-			if(haveSource[i].loop){
+			// Only looping sources are restarted, so one-shot effects are never replayed, and not while
+			// background sound is off.
+			if(haveSource[i].loop&&GetSourceState(SourceType.Bg)!=0){
 				
 				haveSource[i].Play();
 
@@ -316,7 +323,7 @@ public class ZSound : MonoBehaviour {
 
 		for (int i = 0; i < haveSource.Count; i++) {
 
-			if(haveSource[i].clip.name==Name){
+			if(haveSource[i].clip!=null&&haveSource[i].clip.name==Name){
 			
 				 haveSource[i].Play();
 			

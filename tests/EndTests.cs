@@ -128,7 +128,7 @@ public class EndTests : GameTest
 		Assert.Equal(opens, Shown("panel_PrizeDraw"));
 		Assert.Equal(!opens, Shown("panelMenu"));
 		if (!opens) return;
-		Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("LastZhuanpanAutoOpenDate")).Date);
+		Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("LastZhuanpanAutoOpenDate"), System.Globalization.CultureInfo.InvariantCulture).Date);
 		Do("click ButtonPrizeDrawClose", "click ButtonStartGame", "wait 1", "click ButtonStop", "click ButtonMenu", "wait 0.1");
 		Assert.Equal(0, PlayerPrefsExtend.GetIntArray("TheRecordNumber", 0, 10)[3]);
 	}
@@ -194,7 +194,7 @@ public class EndTests : GameTest
 		int[] awards = { 2, 3, 4, 5, 9, 9, 10, 9, 9, 5 };
 		for (int day = 0; day < 20; day++)
 		{
-			PlayerPrefs.SetString("LastChoujiangTime", DateTime.Now.AddDays(-1).ToString());
+			PlayerPrefs.SetString("LastChoujiangTime", DateTime.Now.AddDays(-1).ToString(System.Globalization.CultureInfo.InvariantCulture));
 			Do("click ButtonStartRotate", "wait 5");
 			Assert.True(Shown("panel_Chest"));
 			float[] d = new float[10];

@@ -27,11 +27,16 @@ public abstract class GameTest : IDisposable
 	}
 
 	// Starts the program; prefs are set before the scene loads, as a saved file would give them.
+	// Unless they say otherwise, the player has run the tutorial.
 	protected void Start(Action prefs = null)
 	{
 		GameMain.GameState = 0;
 		ZGameClass.shop_Player = ZGameClass.shop_Skateboard = string.Empty;
-		Host.Start(null, prefs);
+		Host.Start(null, () =>
+		{
+			if (prefs != null) prefs();
+			if (!PlayerPrefs.HasKey("TheRecordNumber")) PlayerPrefsExtend.SetIntArray("TheRecordNumber", 1, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+		});
 	}
 
 	protected static PlayerControl Runner { get { return Find<PlayerControl>(); } }

@@ -171,6 +171,27 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void EffectsOverlapOneMusicPlaysAndTheSwitchesActApart()
+	{
+		Start();
+		ZSound sound = Find<ZSound>();
+		Do("key A", "click ButtonOptationOpen");
+		Assert.True(FxPlaying("prop") && FxPlaying("Button"));
+		sound.PlaySound("bg", true, SourceType.Bg, "Sound/");
+		Assert.Single(sound.haveSource, s => s.loop);
+		Assert.True(Music.isPlaying);
+		Assert.Equal("bg", Music.clip.name);
+		sound.PlaySound("missing", false, SourceType.Fx, "Sound/");
+		sound.StopSound("bg");
+		Assert.False(Music.isPlaying);
+		sound.PlaySound("bg");
+		Assert.True(Music.isPlaying);
+		sound.SetSourceState(SourceType.Bg, 0);
+		sound.SetSourceState(SourceType.Fx, 1);
+		Assert.False(Music.isPlaying);
+	}
+
+	[Fact]
 	public void SdkRewardsStarterPackGiftCodeAndInfo()
 	{
 		Start();

@@ -55,7 +55,8 @@ namespace UnityEngine
 			max = at + half;
 		}
 
-		// Moves down onto what it lands on, then along x and z unless something solid is in the way.
+		// Moves down onto what it lands on, or up onto one it was put into below its middle, then along
+		// x and z unless something solid is in the way.
 		public void Move(Vector3 motion)
 		{
 			const float skin = 0.01f;
@@ -72,7 +73,7 @@ namespace UnityEngine
 				{
 					s.Box(out smin, out smax);
 					if (smax.x <= min.x || smin.x >= max.x || smax.z <= min.z || smin.z >= max.z) continue;
-					if (smax.y <= min.y + skin && smax.y >= top) { top = smax.y; ground = s; }
+					if (smax.y <= pos.y && smax.y >= top) { top = smax.y; ground = s; }
 				}
 				if (ground != null) { isGrounded = true; hits.Add(ground); motion.y = top - min.y; }
 			}

@@ -232,11 +232,15 @@ namespace UnityEngine
 		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
+
+		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
 	}
 
 	public class MeshFilter : Component
 	{
-		public Mesh mesh;
+		Mesh current;
+		// Reading it where none is set gives a new empty mesh, as the engine does.
+		public Mesh mesh { get { if (current == null) current = new Mesh(); return current; } set { current = value; } }
 	}
 
 	public class MeshRenderer : Component
