@@ -226,7 +226,7 @@ public class GameMain : MonoBehaviour
 
         CheckPropTime();
 
-        if (GameState == 1)
+        if (GameState == global::GameState.ING)
         {
             gameTime += Time.deltaTime;
 
@@ -429,7 +429,7 @@ public class GameMain : MonoBehaviour
 
         // The run counts as started only after the 0.5 second start animation, so score bar and
         // game time begin then.
-        GameState = 1;
+        GameState = global::GameState.ING;
 
         // Boards 4 and 6 get a start speed of 1.5; boards 3, 5 and 7 get a start boost instead.
         if (select_Skateboard == 4 || select_Skateboard == 6)
@@ -514,7 +514,7 @@ public class GameMain : MonoBehaviour
             }
         }
 
-        SetSelect_Palyer(Indext);
+        SetSelect_Player(Indext);
 
         UpdateShow();
     }
@@ -523,7 +523,7 @@ public class GameMain : MonoBehaviour
     {
         ZGameClass.SetPlayer(Indext, "1");
         playerChange.ChangeShowPlayer(Indext);
-        SetSelect_Palyer(Indext);
+        SetSelect_Player(Indext);
         UpdateShow();
     }
 
@@ -593,7 +593,7 @@ public class GameMain : MonoBehaviour
         UpdateShow();
     }
 
-    void SetSelect_Palyer(int State)
+    void SetSelect_Player(int State)
     {
         select_Player = State;
         PlayerPrefs.SetInt("select_Player", select_Player);
@@ -611,7 +611,7 @@ public class GameMain : MonoBehaviour
     public void Relief()
     {
         playerControl.isDie = false;
-        GameState = 1;
+        GameState = global::GameState.ING;
         StartCoroutine("ReTime");
     }
 
@@ -678,7 +678,7 @@ public class GameMain : MonoBehaviour
         guiCamera.panel_PrizeDraw.SetActive(true);
         // Saving the current time as the last auto-open date must happen before the counter is
         // reset below.
-        GlobelValue.LastZhuanpanAutoOpenDate = System.DateTime.Now; ;
+        GlobelValue.LastZhuanpanAutoOpenDate = System.DateTime.Now;
         GlobelValue.RefreshLastZhuanpanAutoOpenDate();
         GlobelValue.TheRecordNumber[3] = 0;
         PlayerPrefsExtend.SetIntArray("TheRecordNumber", GlobelValue.TheRecordNumber);
