@@ -110,8 +110,7 @@ public class Service : MonoBehaviour {
 	}
 	//广告完成回调函数
 	public void GetVideoCallback(string str) {
-		bool bobool = bool.Parse(str);
-		if(bobool) {
+		if(bool.Parse(str)) {
 			if(order_num1 == 1) {
 				GameMain.Instance.ChangeGold(50);
 			}else if(order_num1 == 2){
@@ -138,8 +137,7 @@ public class Service : MonoBehaviour {
 	//好评完成回调
 	public void GetCmCallback(string str) {
 
-		bool bobool = bool.Parse(str);
-		if(bobool) {
+		if(bool.Parse(str)) {
 			if(order_num2 == 1) {
 				GameMain.Instance.ChangeGold(500);
 			}
@@ -157,8 +155,7 @@ public class Service : MonoBehaviour {
 		jo.Call("get_Show_Video_Button");
 	}
 	public void GetValueOfVideoCallback(string str) {
-	    int valueint = int.Parse(str);
-		GlobelValue.VideoAppear = valueint;
+		GlobelValue.VideoAppear = int.Parse(str);
 	}
 	//获取好评是否显示
 	public void CallCommentAppeared() {
@@ -167,8 +164,7 @@ public class Service : MonoBehaviour {
 		jo.Call("get_Show_Cm_Button");
 	}
 	public void GetValueOfCommentCallback(string str) {
-		int valueint = int.Parse(str);
-		GlobelValue.CommentAppear = valueint;
+		GlobelValue.CommentAppear = int.Parse(str);
 	}
 	//获取红包是否显示
 	public void CallHongbaoAppear() {
@@ -177,8 +173,7 @@ public class Service : MonoBehaviour {
 		jo.Call("get_Show_Hb_Button");
 	}
 	public void GetValueOfHongbaoCallback(string str) {
-		int valueint = int.Parse(str);
-		GlobelValue.HongbaoAppear = valueint;
+		GlobelValue.HongbaoAppear = int.Parse(str);
 	}
 	//兑换礼品码
 	public void CallCdkey() {
@@ -243,8 +238,7 @@ public class Service : MonoBehaviour {
 	}
 	//获取广告显示百分比
 	public void GetPercentCallback(string str) {
-		int valueint = int.Parse(str);
-		GlobelValue.GetNoTest_BL = valueint;
+		GlobelValue.GetNoTest_BL = int.Parse(str);
 	}
 	//调用广告平台 插页广告
 	public void CallShowAds() {
