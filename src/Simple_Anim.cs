@@ -165,11 +165,11 @@ public class Simple_Anim : MonoBehaviour
     private void SlowlySelfScale()
     {
         this.timer2 += Time.deltaTime;
-        if ((double)this.timer2 >= 3.0 && (double)this.timer2 < 4.5)
+        if (this.timer2 >= 3.0 && this.timer2 < 4.5)
         {
             this.transform.localScale += this.transform.localScale * this.scaleSpeed2;
         }
-        else if ((double)this.timer2 >= 4.5 && (double)this.timer2 < 6.0)
+        else if (this.timer2 >= 4.5 && this.timer2 < 6.0)
         {
             this.transform.localScale -= this.transform.localScale * this.scaleSpeed2;
         }
@@ -211,7 +211,7 @@ public class Simple_Anim : MonoBehaviour
         {
             base.transform.Rotate(0f, 0f, -300f * Time.deltaTime, Space.World);
         }
-        else if ((double)this.timer3 > 0.9 && (double)this.timer3 <= 1.1f)
+        else if (this.timer3 > 0.9 && this.timer3 <= 1.1f)
         {
             base.transform.Rotate(0f, 0f, 300f * Time.deltaTime, Space.World);
         }
@@ -219,7 +219,7 @@ public class Simple_Anim : MonoBehaviour
         {
             base.transform.Rotate(0f, 0f, -300f * Time.deltaTime, Space.World);
         }
-        else if ((double)this.timer3 > 1.2 && (double)this.timer3 <= (double)UnityEngine.Random.Range(5, 20))
+        else if (this.timer3 > 1.2 && this.timer3 <= UnityEngine.Random.Range(5, 20))
         {
             base.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
             yield return null;
@@ -276,19 +276,19 @@ public class Simple_Anim : MonoBehaviour
     private void Slowly_LR_UD_Scale()
     {
         this.timer5 += Time.deltaTime;
-        if ((double)this.timer5 >= 0.0 && (double)this.timer5 < 1.5)
+        if (this.timer5 >= 0.0 && this.timer5 < 1.5)
         {
             this.transform.localScale += new Vector3(this.transform.localScale.x * this.scaleSpeed3, 0f, 0f);
         }
-        else if ((double)this.timer5 >= 1.5 && (double)this.timer5 < 3.0)
+        else if (this.timer5 >= 1.5 && this.timer5 < 3.0)
         {
             this.transform.localScale -= new Vector3(this.transform.localScale.x * this.scaleSpeed3, 0f, 0f);
         }
-        else if ((double)this.timer5 >= 3.0 && (double)this.timer5 < 4.5)
+        else if (this.timer5 >= 3.0 && this.timer5 < 4.5)
         {
             this.transform.localScale += new Vector3(0f, this.transform.localScale.y * this.scaleSpeed3, 0f);
         }
-        else if ((double)this.timer5 >= 4.5 && (double)this.timer5 < 6.0)
+        else if (this.timer5 >= 4.5 && this.timer5 < 6.0)
         {
             this.transform.localScale -= new Vector3(0f, this.transform.localScale.y * this.scaleSpeed3, 0f);
         }
