@@ -46,15 +46,15 @@ public class ZSound : MonoBehaviour {
 
 		// A hidden template source that GetAudioSource clones, so clones share its parent and
 		// position.
-		GameObject gameObject = new GameObject ();
+		GameObject sourceObject = new GameObject ();
 
-		gameObject.name = "SourcePre";
+		sourceObject.name = "SourcePre";
 
-		gameObject.transform.parent = transform;
+		sourceObject.transform.parent = transform;
 
-		gameObject.transform.localPosition = new Vector3(0,0,0);;
+		sourceObject.transform.localPosition = new Vector3(0,0,0);
 
-		sourcePre = gameObject.AddComponent<AudioSource> ();
+		sourcePre = sourceObject.AddComponent<AudioSource> ();
 	
 	}
 
@@ -167,9 +167,7 @@ public class ZSound : MonoBehaviour {
 
 		}
 
-		AudioSource audioSource=new AudioSource();
-
-		audioSource = Instantiate (sourcePre) as AudioSource;
+		AudioSource audioSource = Instantiate (sourcePre) as AudioSource;
 
 		audioSource.transform.parent = sourcePre.transform.parent;
 
