@@ -133,7 +133,6 @@ public class PropCenter : MonoBehaviour {
 			Prop prop = GetProp(indext);
 			
 			Vector3 point;
-			point = new Vector3();
 			
 			farCarPoint += new Vector3(0, 0, car_Interval);
 			
@@ -296,10 +295,10 @@ public class PropCenter : MonoBehaviour {
 	//按照概率获取对应类型随机一个
 	public int GetPropIndext(Prop[] FormProp, PropType[] State, float[] StateProb)
 	{
-		List<int>[] PropType = new List<int>[State.Length];
-		for (int j = 0; j < PropType.Length; j++)
+		List<int>[] typeIndext = new List<int>[State.Length];
+		for (int j = 0; j < typeIndext.Length; j++)
 		{
-			PropType[j] = new List<int>();
+			typeIndext[j] = new List<int>();
 		}
 	
 		for (int i = 0; i < FormProp.Length; i++)
@@ -307,7 +306,7 @@ public class PropCenter : MonoBehaviour {
 			for (int j = 0; j < State.Length; j++)
 			{
 				if(FormProp[i].propType == State[j])
-					PropType[j].Add(i);
+					typeIndext[j].Add(i);
 			}
 		}
 	
@@ -326,9 +325,9 @@ public class PropCenter : MonoBehaviour {
 			}
 		}
 		
-		int indext = Random.Range(0, PropType[propTypeIndext].Count);
+		int indext = Random.Range(0, typeIndext[propTypeIndext].Count);
 		
-		return	PropType[propTypeIndext][indext];
+		return	typeIndext[propTypeIndext][indext];
 	}
 	
 	#endregion
@@ -342,64 +341,64 @@ public class PropCenter : MonoBehaviour {
 	#endregion
 	
 	#region 在指定位置创建道具
-	public void Create_m_Prop(PropType prop, int wayIndext, Vector3 ToPosition)
+	public void Create_m_Prop(PropType type, int wayIndext, Vector3 ToPosition)
 	{
 		int propIndext = 0;
 		
-		if(prop == PropType.Jump)
+		if(type == PropType.Jump)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Jump}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Down)
+		else if(type == PropType.Down)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Down}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Fly)
+		else if(type == PropType.Fly)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Fly}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Magnet)
+		else if(type == PropType.Magnet)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Magnet}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Invincible)
+		else if(type == PropType.Invincible)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Invincible}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Accelerate)
+		else if(type == PropType.Accelerate)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Accelerate}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Baoxiang)
+		else if(type == PropType.Baoxiang)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Baoxiang}
 				,new float[1]{1f});
 		}		
-		else if(prop == PropType.Cart)
+		else if(type == PropType.Cart)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Cart}
 				,new float[1]{1f});
-		}else if(prop == PropType.Car)
+		}else if(type == PropType.Car)
 		{
 			propIndext = GetPropIndext(propPrefabs, new PropType[1]{PropType.Car}
 				,new float[1]{1f});
 		}
 		
-		Prop propp = GetProp(propIndext);
+		Prop prop = GetProp(propIndext);
 		
 		ToPosition.x = player.toObject[wayIndext].transform.position.x;
 		
-		propp.transform.position = ToPosition;
-		propp.SetUse(true);
+		prop.transform.position = ToPosition;
+		prop.SetUse(true);
 		
-		if(prop == PropType.Cart || prop == PropType.Car ){
-			propp.speed = 0;
+		if(type == PropType.Cart || type == PropType.Car ){
+			prop.speed = 0;
 		}
 	}	
 	public void Create_m_Gold(Vector3 StartPoint, int wayIndext, int goldNum)
