@@ -80,10 +80,10 @@ public class Prop : MonoBehaviour
             if (n_toPosition.z < 5)
             {
                 //朝玩家移动
-                float speed = 30;
+                float flySpeed = 30;
                 if (propCenter.gameMain.isMagnet && propCenter.gameMain.isAccelerate)
                 {
-                    speed = 50;
+                    flySpeed = 50;
 
 
                     // Only in the accelerating case is gold collected by distance here. Otherwise
@@ -96,7 +96,7 @@ public class Prop : MonoBehaviour
 
                 }
 
-                transform.position += -(n_toPosition.normalized) * (Time.deltaTime * speed);
+                transform.position += -(n_toPosition.normalized) * (Time.deltaTime * flySpeed);
             }
         }
 
