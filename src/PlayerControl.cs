@@ -93,7 +93,7 @@ public class PlayerControl : MonoBehaviour {
         {
             startSpeed += ((1 * Time.deltaTime) / 20);
         }
-        UsGravity();
+        UseGravity();
 
         if (GlobelValue.TheRecordNumber[0] == 0 && isDie)
         {
@@ -131,7 +131,7 @@ public class PlayerControl : MonoBehaviour {
     {
     }
 
-    void UsGravity()
+    void UseGravity()
     {
         if (!controller.isGrounded)
         {
@@ -447,7 +447,7 @@ public class PlayerControl : MonoBehaviour {
         guiCamera.ShowDiePanel(StateTimes);
     }
 
-    IEnumerator ChestTiem()
+    IEnumerator ChestTime()
     {
         yield return new WaitForSeconds(1);
         guiCamera.ShowPanelChest(true);
