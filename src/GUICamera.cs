@@ -160,8 +160,7 @@ public class GUICamera : MonoBehaviour
 	void Update () {
 		if (reliefTime>0) {//结束时5s内的倒计时
 			reliefTime-=Time.deltaTime;
-			int ReliefTime=(int)reliefTime+1;
-			label_ReliefTime.text=string.Empty+ReliefTime;
+			label_ReliefTime.text=string.Empty+((int)reliefTime+1);
 		}
 
 		if (reliefTime<0) {
